@@ -6,6 +6,14 @@ using UnityEngine.UI;
 
 public class Notifier : MonoBehaviour, ITweenInOut
 {
+    /// <summary>
+    /// Notifications that PlaySelectedNotification is asked for by kind; the value is the character profile.
+    /// </summary>
+    public enum NotificationType
+    {
+        EnterYourName
+    }
+
     [System.Serializable]
     public class HobbyCharacterNotificationProfile
     {

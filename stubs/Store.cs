@@ -1,0 +1,95 @@
+// Replacement for the Simple IAP System (SIS) billing package: only what the game's scripts call.
+// A billing stand-in: there is no store, so every purchase fails and nothing counts as bought
+// unless code among the tests marks it (DBManager.SetPurchased is internal, visible to "Tests").
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
+namespace SIS
+{
+    /// <summary>One product shown in the shop.</summary>
+    public class IAPItem : MonoBehaviour
+    {
+        public string productId = "";
+        /// <summary>The item's position in its scroll rect.</summary>
+        public int indexInRect;
+        public bool selected;
+
+        public void IsSelected(bool thisSelect)
+        {
+            selected = thisSelect;
+            ShopManager.RaiseSelection(productId, thisSelect);
+        }
+
+        /// <summary>Asks the (absent) store to buy this item; see IAPManager.PurchaseProduct.</summary>
+        public void Purchase() { IAPManager.PurchaseProduct(productId); }
+    }
+
+    public class ShopManager : MonoBehaviour
+    {
+        static ShopManager instance;
+        public Text messageText;
+        /// <summary>The last text given to ShowMessage.</summary>
+        public static string lastMessage;
+
+        public static event Action<string> itemSelectedEvent;
+        public static event Action<string> itemDeselectedEvent;
+
+        void Awake() { instance = this; }
+
+        public static ShopManager GetInstance() { return instance; }
+
+        /// <summary>The IAPItem in the scene (active or not) with that product id, or null.</summary>
+        public static IAPItem GetIAPItem(string id)
+        {
+            return Engine.AllObjects().Where(g => g.Live).SelectMany(g => g.GetComponents<IAPItem>())
+                .FirstOrDefault(i => i.productId == id);
+        }
+
+        public static void ShowMessage(string text)
+        {
+            lastMessage = text;
+            if (instance != null && instance.messageText != null) instance.messageText.text = text;
+            Debug.Log(text);
+        }
+
+        internal static void RaiseSelection(string id, bool selected)
+        {
+            if (selected) itemSelectedEvent?.Invoke(id); else itemDeselectedEvent?.Invoke(id);
+        }
+    }
+
+    public class IAPManager : MonoBehaviour
+    {
+        public static bool isDebug;
+        public static event Action<string> purchaseSucceededEvent;
+        public static event Action<string> purchaseFailedEvent;
+
+        /// <summary>There is no store here: every purchase fails with a message.</summary>
+        public static void PurchaseProduct(string id)
+        {
+            if (isDebug) Debug.Log("IAPManager: purchase of " + id + " requested; no store available.");
+            purchaseFailedEvent?.Invoke("Purchase failed: the store is not available.");
+        }
+
+        /// <summary>For tests only: reports a successful purchase to the listeners (records nothing).</summary>
+        internal static void RaisePurchaseSucceeded(string id) { purchaseSucceededEvent?.Invoke(id); }
+    }
+
+    /// <summary>What the player owns: nothing, except ids tests mark as bought.</summary>
+    public static class DBManager
+    {
+        static readonly HashSet<string> purchased = new HashSet<string>();
+
+        public static bool isPurchased(string id) { return id != null && purchased.Contains(id); }
+
+        internal static void SetPurchased(string id, bool value)
+        {
+            if (value) purchased.Add(id); else purchased.Remove(id);
+        }
+    }
+}
