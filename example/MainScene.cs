@@ -74,7 +74,6 @@ namespace GameHost
             ui.gameHUD = hud;
             ui.emptyScreen = Add<CanvasGroup>(Ui("Empty Screen", canvas.transform, false));
             ui.victoryScreen = Ui("Victory Screen", canvas.transform, false);
-            var totalStars = Label("Total Stars", hud.transform, "0");
 
             // The world: managers that the rest look up in Awake.
             var world = Add<PuttPuttWorld>(Go("PuttPuttWorld"));
@@ -87,7 +86,6 @@ namespace GameHost
             UnityEngine.Object.Instantiate(solar.Planets[0].PlanetObj, universe.transform);
             world.SolarSystem = new[] { solar };
             world.worldRotater = rotater;
-            world.TotalStarText = totalStars;
             world.YoutubeLinks = PlanetNames.Select(n => "https://video.example/" + n.Replace(" ", "")).ToArray();
             world.Youtube = Ui("Youtube", canvas.transform, false);
             Add<CanvasGroup>(world.Youtube);
@@ -110,7 +108,7 @@ namespace GameHost
             var golfColl = Go("Golf Collider", green.transform);
             golfColl.layer = HitBallLayer;
             Sphere(golfColl, 0.5f, true);
-            Go("New Sprite", golfColl.transform).SetActive(false);
+            Go("New Sprite", golfColl.transform);
             var ground = Go("Ground Plane", green.transform);
             ground.layer = GroundLayer;
             Box(ground, new Vector3(40, 0.01f, 40));
@@ -294,7 +292,7 @@ namespace GameHost
             var obstacles = new GameObject[10];
             for (int h = 0; h < 10; h++)
             {
-                var hole = Go("Hole " + (h + 1), root.transform, 4 * h - 18, 0, 0);
+                var hole = Go("Hole " + (h + 1), root.transform, 0, 0, 5 * h - 22);
                 var manager = Add<HoleManager>(hole);
                 manager.Strokes = 3 + h % 3;
                 manager.flagCurrent = Go("Flag", hole.transform, 0, 0, 1);
@@ -410,7 +408,7 @@ namespace GameHost
             pc.MultiX = Add<TextMesh>(Go("Multiplier", go.transform));
             pc.MaskLayer = 1 << GroundLayer;
             pc.rayHitBallPoint = 1 << HitBallLayer;
-            pc.multi = 3f; pc.multiDistance = 1f; pc.distanceCut = 1f; pc.physicCutter = 0f;
+            pc.multi = 3f; pc.multiDistance = 1f; pc.distanceCut = 4f; pc.physicCutter = 0f;
             pc.isGrounded = true;
             var sfx = Add<BallSoundFX>(Go("Ball Sounds", go.transform));
             for (int i = 0; i < 11; i++) Add<AudioSource>(sfx.gameObject);
@@ -521,7 +519,8 @@ namespace GameHost
             var info = tween.infoPanel.transform;
             Set(pss, "planetTitle", Label("Planet Title", info));
             Set(pss, "holeNumber", Label("Hole Number", info));
-            Set(pss, "starTotal", Label("Star Total", tween.starBar.transform));
+            world.TotalStarText = Label("Star Total", tween.starBar.transform);
+            Set(pss, "starTotal", world.TotalStarText);
             pss.starTotalStar = Ui("Star Total Star", tween.starBar.transform);
             pss.StarsPanel = Ui("Stars Panel", info);
             var panel = Add<StarPanel>(pss.StarsPanel);

@@ -65,7 +65,7 @@ public class EndlessModeManager : MonoBehaviour
         UIMain.Instance.TweenInEndlessScreen();
         PuttPuttWorld.Instance.Playing();
         PuttPuttWorld.Instance.TurnControllsOn();
-        ShowNumbers();
+        ShowMultiplier();
     }
 
     public void AddTime(int seconds)
@@ -89,7 +89,7 @@ public class EndlessModeManager : MonoBehaviour
         score += multiplier;
         multiplier++;
         PuttPuttWorld.Instance.TurnControllsOn();
-        ShowNumbers();
+        ShowMultiplier();
     }
 
     void BallHit()
@@ -106,7 +106,7 @@ public class EndlessModeManager : MonoBehaviour
         {
             putting = false;
             multiplier = 1;
-            ShowNumbers();
+            ShowMultiplier();
         }
     }
 
@@ -151,6 +151,11 @@ public class EndlessModeManager : MonoBehaviour
     {
         clockText.text = Mathf.CeilToInt(timeLeft).ToString();
         scoreText.text = score.ToString();
+    }
+
+    void ShowMultiplier()
+    {
+        ShowNumbers();
         PuttControls.Instance.SetMulitText(multiplier.ToString());
     }
 }

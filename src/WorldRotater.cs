@@ -259,7 +259,7 @@ public class WorldRotater : MonoBehaviour
         PuttPuttWorld.Instance.Setup();
         if (PuttPuttWorld.Instance.inEndlessMode)
         {
-            Frame(AsteroidMapObj.transform.position, DistancePlay, rotateTime);
+            Frame(PuttPuttWorld.Instance.AsteroidMap.BallPoistion.position, DistancePlay, rotateTime);
         }
         else
         {
