@@ -63,18 +63,29 @@ public class WorldRotater : MonoBehaviour
         ReRunStart();
     }
 
+    // The next and back buttons step through the holes on the world map and through the planets in the galaxy.
     public void NextHole()
     {
-        RotateSlider(UniverseData.Instance.CurrentHole + 1);
+        RotateSlider(Chosen() + 1);
     }
 
     public void PreviousHole()
     {
-        RotateSlider(UniverseData.Instance.CurrentHole - 1);
+        RotateSlider(Chosen() - 1);
+    }
+
+    int Chosen()
+    {
+        if (PuttPuttWorld.Instance.CurrentState == PuttPuttWorld.GameState.GalaxyMap)
+        {
+            return UniverseData.Instance.CurrentPlanet;
+        }
+        return UniverseData.Instance.CurrentHole;
     }
 
     /// <summary>
-    /// Chooses the hole (world map) or the planet (galaxy), framing it; the events follow once the turn is done.
+    /// Chooses the hole (world map) or the planet (galaxy), framing it; the events follow once the turn is done,
+    /// and until then the play button is off, as after a swipe.
     /// </summary>
     public void RotateSlider(int value)
     {
@@ -92,6 +103,7 @@ public class WorldRotater : MonoBehaviour
             world.PlanetNumber = value;
             pss.slider.value = value;
             pss.OnSelectedPlanet();
+            world.InteractableButton();
             StartCoroutine(Turn(GalaxyPlanets[value].position, distanceGalaxy));
         }
         else if (world.CurrentState == PuttPuttWorld.GameState.AsteroidMap)
@@ -105,6 +117,7 @@ public class WorldRotater : MonoBehaviour
             UniverseData.Instance.ActualHoleNumber = UniverseData.Instance.CurrentPlanet * 10 + value + 1;
             world.CurrentHole = UniverseData.Instance.ActualHoleNumber;
             pss.slider.value = value;
+            world.InteractableButton();
             StartCoroutine(Turn(HolePosition(), distanceMap));
         }
         settingSlider = false;
@@ -149,7 +162,8 @@ public class WorldRotater : MonoBehaviour
         return UniverseData.Instance.GetPlanetManager().holeData[UniverseData.Instance.CurrentHole].HoleStartPosition.transform.position;
     }
 
-    // Moves the camera's target to the focus; the orbit camera keeps its own distance, any other is placed.
+    // Moves the camera's target to the focus; the orbit camera is given the distance (also as the one it starts
+    // from when it is switched on, as the 2D switch does after framing), any other camera is placed.
     void Frame(Vector3 focus, float distance, float time)
     {
         LeanTween.cancel(target.gameObject);
@@ -158,6 +172,7 @@ public class WorldRotater : MonoBehaviour
         SpaceCamera orbit = Cam.GetComponent<SpaceCamera>();
         if (orbit != null)
         {
+            orbit.distance = distance;
             orbit.desiredDistance = distance;
         }
         else
