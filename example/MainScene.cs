@@ -172,7 +172,6 @@ namespace GameHost
             Button("Settings Button", options.transform, ui.OpenSettingsModal, "settings");
             Button("Shop Gem Button", options.transform, ui.OpenShop, "shop");
             Button("Video Button", options.transform, world.SetupYoutube, "video");
-            Button("Back To Map Button", options.transform, () => ui.settingsModal.BackToMainMenuButton(), "back");
             Add<GameOptionsTween>(options);
             ui.gameOptions = options;
 

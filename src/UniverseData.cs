@@ -44,6 +44,8 @@ public class UniverseData : MonoBehaviour
         FindPlanet();
         CurrentHole = 0;
         PuttPuttWorld.Instance.worldRotater.SetWorldMap2D();
+        PuttPuttWorld.Instance.SetCurretHoleInfo();
+        PuttPuttWorld.Instance.SaveGameData();
     }
 
     // After the title screen: the world map of the last planet, at the last hole played.

@@ -112,7 +112,7 @@ namespace Tests
             Assert.Contains("controls: on lives 4 hearts 4/4", game.Look()); // hole 8 gives 4 hearts
             Assert.Contains("\"PlanetPlayed\":0,\"HolePlayed\":7,\"ActualHole\":8", Saved(game));
 
-            game.Do("tap Back_To_Map_Button", "wait 3");
+            game.Do("tap Settings_Button", "wait 1", "tap Settings_Back_Button", "wait 3");
             look = game.Look();
             Assert.Contains("state: WorldMap", look);
             Assert.Contains("shown: Planet Select Screen", look);
