@@ -75,7 +75,11 @@ namespace GameHost
                         Engine.Step(FrameTime);
                         return "ok";
                     case "slide": Live<Slider>(w[1]).value = F(w[2]); Engine.Step(FrameTime); return "ok";
-                    case "toggle": Live<Toggle>(w[1]).isOn = w[2] == "on"; Engine.Step(FrameTime); return "ok";
+                    case "toggle":
+                        var toggle = Live<Toggle>(w[1]);
+                        if (toggle == null) return "no toggle " + w[1];
+                        if (!toggle.isActiveAndEnabled || !toggle.interactable) return "not interactable: " + w[1];
+                        toggle.isOn = w[2] == "on"; Engine.Step(FrameTime); return "ok";
                     case "call": return Call(w[1], w.Skip(2).ToArray());
                     case "touch":
                         var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1], true);
@@ -143,7 +147,7 @@ namespace GameHost
         static Component Live(Type type, string objectName)
         {
             var roots = UnityEngine.Object.FindObjectsOfTypeAll(type);
-            return roots.Cast<Component>().Where(c => objectName == null || c.name == objectName.Replace('_', ' '))
+            return roots.Cast<Component>().Where(c => objectName == null || c.name == objectName || c.name == objectName.Replace('_', ' '))
                 .OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
         }
 

@@ -88,6 +88,8 @@ public class EndlessModeManager : MonoBehaviour
         putting = false;
         score += multiplier;
         multiplier++;
+        // The sunk ball starts again from the asteroid's ball position, at rest.
+        PuttControls.Instance.golfBallRigi.velocity = Vector3.zero;
         PuttPuttWorld.Instance.TurnControllsOn();
         ShowMultiplier();
     }

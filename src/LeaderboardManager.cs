@@ -13,7 +13,6 @@ public class LeaderboardManager : MonoBehaviour
     }
 
     public string leaderboardID = "endless_high_score";
-    public bool lastReportAccepted;
 
     void Awake()
     {
@@ -24,7 +23,6 @@ public class LeaderboardManager : MonoBehaviour
     {
         Social.ReportScore(score, leaderboardID, success =>
         {
-            lastReportAccepted = success;
             Debug.Log(success ? "Score submitted: " + score : "Score not submitted: not signed in");
         });
     }
