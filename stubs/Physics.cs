@@ -32,6 +32,7 @@ namespace UnityEngine
         public Vector3 velocity { get { return v; } set { v = value; } }
         public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) v = Vector3.zero; } }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        internal override void Bind(GameObject owner) { base.Bind(owner); Physics.bodies.Add(this); }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -67,6 +68,7 @@ namespace UnityEngine
         bool enabledFlag = true;
         public bool enabled { get { return enabledFlag; } set { enabledFlag = value; } }
         public bool isTrigger;
+        internal override void Bind(GameObject owner) { base.Bind(owner); Physics.colliders.Add(this); }
         public PhysicMaterial material;
         public PhysicMaterial sharedMaterial { get { return material; } set { material = value; } }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
@@ -112,10 +114,11 @@ namespace UnityEngine
         {
             get
             {
-                var b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+                var m = transform.localToWorldMatrix;
+                var b = new Bounds(m.MultiplyPoint(center), Vector3.zero);
                 var e = size * 0.5f;
                 for (int i = 0; i < 8; i++)
-                    b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                    b.Encapsulate(m.MultiplyPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
                 return b;
             }
         }
@@ -171,24 +174,30 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = -5;
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
+        internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
+        internal static readonly List<Collider> colliders = new List<Collider>();
+
         static IEnumerable<Collider> Colliders()
         {
-            return Engine.AllObjects().Where(g => g.activeInHierarchy && g.Live).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.Active);
+            colliders.RemoveAll(c => c.destroyed);
+            return colliders.Where(c => c.Active).ToList();
         }
 
         internal static void Simulate(float dt)
         {
-            foreach (var rb in Engine.AllObjects().Where(g => g.activeInHierarchy && g.Live).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
+            bodies.RemoveAll(b => b.destroyed);
+            foreach (var rb in bodies.Where(b => b.gameObject.activeInHierarchy && b.gameObject.Live).ToList())
                 rb.Integrate(dt);
             var all = Colliders().ToList();
+            var body = all.Select(c => c.attachedRigidbody).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    var ra = a.attachedRigidbody; var rb = b.attachedRigidbody;
-                    if (ra == null && rb == null || ra != null && ra == rb) continue;
+                    var ra = body[i]; var rb = body[j];
+                    if (ra is null && rb is null || !a.isTrigger && !b.isTrigger) continue;
+                    if (ra != null && ra == rb) continue;
                     if (!Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
@@ -240,7 +249,7 @@ namespace UnityEngine
             return Raycast(new Ray(start, end - start), out hit, (end - start).magnitude, layerMask);
         }
 
-        internal static void Reset() { touching.Clear(); }
+        internal static void Reset() { touching.Clear(); bodies.Clear(); colliders.Clear(); }
     }
 
     public class Camera : Behaviour
