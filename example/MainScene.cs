@@ -112,6 +112,9 @@ namespace GameHost
             var ground = Go("Ground Plane", green.transform);
             ground.layer = GroundLayer;
             Box(ground, new Vector3(40, 0.01f, 40));
+            var follow = Add<FollowObject>(Go("Ball Follower"));
+            follow.Follow = ball.transform;
+            follow.offset = 0.3f;
             var joint1 = Go("Joint1", green.transform);
             world.PutterPoistion = Go("Putter Position", joint1.transform);
 
@@ -351,7 +354,7 @@ namespace GameHost
                 typeof(Cannon_fire).GetField("cannon" + i).SetValue(cannons, cannon);
             }
             var placer = Add<flagPlacing>(Go("Flag Placer", root.transform, 0, 0, 5));
-            placer.flagAnim = pm.Flag;
+            placer.flagAnim = Go("Flag Anim", root.transform);
             Go("Pin", placer.transform).tag = "flag";
             return root;
         }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The cup of a hole. The ball (layer 9) entering it ends the hole: in-hole sound, celebration, the stroke
-/// saved with the stars collected in this attempt, then EndHole. In endless mode it scores instead.
+/// The cup of a hole. The ball (layer 9) entering it ends the hole: the ball's in-hole sound, celebration, the
+/// stroke saved with the stars of this attempt, then EndHole. In endless mode it scores instead.
 /// </summary>
 public class HoleTrigger : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class HoleTrigger : MonoBehaviour
     public static event HoleDelegate EndHole;
     public static event HoleDelegate HoleEnter;
 
-    // Star IDs 0 to 2 are Star2 to Star4; Star1 is the star for finishing the hole.
+    // Star IDs 0 to 2 are Star2 to Star4; Star1 is the heart star, kept while more than one heart is left.
     bool[] starsCollected = new bool[3];
 
     void OnEnable()
@@ -44,7 +44,7 @@ public class HoleTrigger : MonoBehaviour
             return;
         }
 
-        PuttControls.Instance.PlayBallInHoleSound();
+        SoundManager.instance.PlayBallInHole();
         if (HoleEnter != null)
         {
             HoleEnter();
@@ -57,14 +57,16 @@ public class HoleTrigger : MonoBehaviour
         }
 
         PuttPuttWorld.Instance.holeCelebration.Celebrate(transform.position);
-        PuttPuttWorld.Instance.TurnControllsOff();
         PuttPuttWorld.Instance.EndHole();
-        PuttPuttWorld.Instance.SaveStroke(true, true, starsCollected[0], starsCollected[1], starsCollected[2]);
-        ResetStars();
-
         if (EndHole != null)
         {
             EndHole();
         }
+
+        // After the win modal and the win notice, so a planet unlock notice is the one left showing; before the
+        // controls go off, as switching them off clears the stroke count.
+        PuttPuttWorld.Instance.SaveStroke(true, PuttControls.Instance.Lives > 1, starsCollected[0], starsCollected[1], starsCollected[2]);
+        ResetStars();
+        PuttPuttWorld.Instance.TurnControllsOff();
     }
 }

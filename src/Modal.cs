@@ -1,7 +1,9 @@
+using CustomExtensions;
 using UnityEngine;
 
 /// <summary>
-/// Base of the game's modals. Showing one makes it UIMain's current modal, so CloseModals can close it.
+/// Base of the game's modals. Showing one makes it UIMain's current modal, so CloseModals can close it; it fades
+/// back in, as its tween out left it transparent.
 /// </summary>
 public class Modal : MonoBehaviour
 {
@@ -11,6 +13,7 @@ public class Modal : MonoBehaviour
     {
         gameObject.SetActive(true);
         UIMain.Instance.currentModal = this;
+        gameObject.AlphaIn();
         modalTween.TweenIn();
     }
 

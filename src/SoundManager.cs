@@ -251,37 +251,44 @@ public class SoundManager : MonoBehaviour
 
     public void PlayTitleMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(titleScreenMusic, titleClipPos));
     }
 
     public void PlayPuttPuttWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(puttPuttWorldMusic, puttPuttClipPos));
     }
 
     public void PlayIceWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(iceWorldMusic, iceClipPos));
     }
 
     public void PlayTronWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(tronWorldMusic, tronClipPos));
     }
 
     public void PlayUnderWaterWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(underWaterWorldMusic, underwaterClipPos));
 
     }
 
     public void PlayAsteroidWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(asteroidWorldMusic, asteroidClipPos));
     }
 
     public void PlayCrayonWorldMusic()
     {
+        StopAllCoroutines();
         StartCoroutine(MusicPlayRoutine(crayonWorldMusic, crayonClipPos));
     }
 
