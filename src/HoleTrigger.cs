@@ -45,15 +45,15 @@ public class HoleTrigger : MonoBehaviour
         }
 
         SoundManager.instance.PlayBallInHole();
-        if (HoleEnter != null)
-        {
-            HoleEnter();
-        }
-
         if (PuttPuttWorld.Instance.inEndlessMode)
         {
             EndlessModeManager.Instance.HoleIn();
             return;
+        }
+
+        if (HoleEnter != null)
+        {
+            HoleEnter();
         }
 
         PuttPuttWorld.Instance.holeCelebration.Celebrate(transform.position);
