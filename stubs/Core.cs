@@ -43,13 +43,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var copy = Instantiate(original, null, false);
-            var t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             if (original is ScriptableObject) return (T)original.MemberwiseClone();
@@ -74,10 +67,6 @@ namespace UnityEngine
         {
             return Engine.AllObjects().SelectMany(g => g.components.Where(type.IsInstanceOfType)).Cast<Object>().ToArray();
         }
-        public static T FindObjectOfType<T>() where T : Component
-        {
-            return Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-        }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
@@ -100,7 +89,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -137,8 +125,6 @@ namespace UnityEngine
             if (!was && activeInHierarchy) Engine.Activate(this);
             else if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -178,12 +164,6 @@ namespace UnityEngine
         {
             return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy && g.Live).ToArray();
         }
-        public static GameObject Find(string name)
-        {
-            return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.Live);
-        }
-
-        public void SendMessage(string method) { foreach (var c in components.OfType<MonoBehaviour>().ToArray()) Engine.Call(c, method); }
 
         internal void RemoveComponent(Component c)
         {
@@ -247,12 +227,10 @@ namespace UnityEngine
         internal virtual void Bind(GameObject owner) { go = owner; }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return go.GetComponent(t); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return go.tag == t; }
     }
 
     public class Behaviour : Component
@@ -290,18 +268,16 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
         internal List<Coroutine> coroutines = new List<Coroutine>();
-        internal List<(string name, Engine.Timer timer)> invokes = new List<(string, Engine.Timer)>();
 
         internal void ResetState()
         {
             awoken = false; started = false; enableCalled = false;
-            coroutines = new List<Coroutine>(); invokes = new List<(string, Engine.Timer)>();
+            coroutines = new List<Coroutine>();
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -317,32 +293,15 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
         public void StopCoroutine(Coroutine co) { if (co != null) { co.done = true; coroutines.Remove(co); } }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.Where(c => c.routine == routine).ToArray()) StopCoroutine(c); }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var c in coroutines.Where(c => c.routine.GetType().Name.Contains("<" + methodName + ">")).ToArray()) StopCoroutine(c);
-        }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) StopCoroutine(c); }
 
         public void Invoke(string methodName, float time)
         {
-            var entry = (methodName, (Engine.Timer)null);
-            entry.Item2 = Engine.Later(time, () =>
+            Engine.Later(time, () =>
             {
-                invokes.RemoveAll(i => i.timer == entry.Item2);
                 if (!destroyed) Engine.Call(this, methodName, true);
             });
-            invokes.Add(entry);
         }
-        public void CancelInvoke() { foreach (var i in invokes) i.timer.cancelled = true; invokes.Clear(); }
-        public void CancelInvoke(string methodName)
-        {
-            foreach (var i in invokes.Where(i => i.name == methodName)) i.timer.cancelled = true;
-            invokes.RemoveAll(i => i.name == methodName);
-        }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.name == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>The engine's part: registry of scene objects, lifecycle calls and the frame loop.</summary>
@@ -353,9 +312,8 @@ namespace UnityEngine
         internal static bool dormant;
         static int dormantDepth;
         static float fixedAccumulator;
-        public static int frameCount;
 
-        internal class Timer { public float at; public Action action; public bool cancelled; }
+        internal class Timer { public float at; public Action action; }
         static readonly List<Timer> timers = new List<Timer>();
 
         /// <summary>Objects made inside this scope wait, like a scene being loaded, until Awaken.</summary>
@@ -544,7 +502,6 @@ namespace UnityEngine
                 Time.deltaTime = saved;
             }
             Time.time = frameEnd;
-            frameCount++;
             foreach (var mb in Running()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
             Input.BeginFrame();
             foreach (var mb in Running()) Call(mb, "Update");
@@ -554,7 +511,7 @@ namespace UnityEngine
             foreach (var t in timers.Where(t => t.at <= Time.time + 1e-5f).OrderBy(t => t.at).ToList())
             {
                 timers.Remove(t);
-                if (!t.cancelled) t.action();
+                t.action();
             }
             LeanTween.update();
             SceneManagement.SceneManager.Update();
@@ -577,7 +534,7 @@ namespace UnityEngine
         {
             foreach (var r in roots.ToArray()) { r.asset = false; Object.Destroy(r); }
             roots.Clear(); behaviours.Clear(); timers.Clear(); Exceptions.Clear();
-            Time.time = 0; fixedAccumulator = 0; frameCount = 0;
+            Time.time = 0; fixedAccumulator = 0;
             LeanTween.cancelAll();
             Physics.Reset();
             Input.Clear();
@@ -596,27 +553,19 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 1f / 30f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale = 1f;
-        public static float unscaledDeltaTime { get { return deltaTime; } }
-        public static float realtimeSinceStartup { get { return time; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine(message); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Application
     {
         /// <summary>The save folder; the host sets it (README: SAVE_DIR).</summary>
         public static string persistentDataPath = System.IO.Path.GetTempPath();
-        public static string streamingAssetsPath { get { return persistentDataPath; } }
-        public static bool isEditor { get { return false; } }
     }
 
     public static class Screen
@@ -628,12 +577,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute { public Type type; public RequireComponent(Type type) { this.type = type; } }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { }
 }
 
 namespace UnityEngine.Serialization

@@ -21,7 +21,7 @@ public class YoutubePlayer : MonoBehaviour
 /// <summary>Haptics stand-in: records the last feedback asked for and how many.</summary>
 public class iOSHapticFeedback : MonoBehaviour
 {
-    public enum iOSFeedbackType { SelectionChange, ImpactLight, ImpactMedium, ImpactHeavy, Success, Warning, Failure, None }
+    public enum iOSFeedbackType { ImpactLight, ImpactMedium, ImpactHeavy, Success, None }
 
     static iOSHapticFeedback instance;
     public iOSFeedbackType lastFeedback = iOSFeedbackType.None;
@@ -48,14 +48,12 @@ public class iOSHapticFeedback : MonoBehaviour
 
 namespace AdNetwork
 {
-    public enum ShowResult { Finished, Skipped, Failed }
+    public enum ShowResult { Finished }
 
-    /// <summary>Ad network stand-in: always ready, shows nothing, reports Finished on the next frame.</summary>
+    /// <summary>Ad network stand-in: shows nothing, reports Finished on the next frame.</summary>
     public static class Advertisement
     {
         public static int ShownCount { get; private set; }
-
-        public static bool IsReady(string placement) { return true; }
 
         public static void Show(string placement, Action<ShowResult> onDone)
         {

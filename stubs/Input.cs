@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
@@ -13,13 +13,11 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode
     {
-        None, Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        None, Space, UpArrow, DownArrow, LeftArrow, RightArrow
     }
 
     public static class Input
@@ -36,8 +34,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static float GetAxis(string axis) { return axis == "Mouse ScrollWheel" ? scroll : 0f; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static Vector3 mousePosition { get { return current.Length > 0 ? (Vector3)current[0].position : Vector3.zero; } }
 
         /// <summary>Host: the touches seen in one coming frame, in order of the calls.</summary>
         public static void QueueTouches(params Touch[] frameTouches) { pending.Enqueue(frameTouches); }
@@ -45,7 +41,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { pressQueue.Enqueue(key); }
         public static void Hold(KeyCode key, bool on) { if (on) held.Add(key); else held.Remove(key); }
         public static void Scroll(float amount) { scrollNext += amount; }
-        public static bool Idle { get { return pending.Count == 0 && pressQueue.Count == 0 && current.Length == 0; } }
 
         internal static void BeginFrame()
         {

@@ -151,7 +151,6 @@ public static class LeanTween
     }
 
     /// <summary>World euler angles, each axis the short way round.</summary>
-    public static LTDescr rotate(GameObject go, Vector3 toEuler, float time) { return rotate(go.transform, toEuler, time); }
     public static LTDescr rotate(RectTransform rt, Vector3 toEuler, float time) { return rotate((Transform)rt, toEuler, time); }
     static LTDescr rotate(Transform tr, Vector3 toEuler, float time)
     {

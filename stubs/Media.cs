@@ -19,7 +19,7 @@ namespace UnityEngine
             bounds = b;
         }
     }
-    public class MeshFilter : Component { public Mesh mesh; public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
+    public class MeshFilter : Component { public Mesh mesh; }
 
     public class Material : Object
     {
@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         Material mat;
         public bool enabled = true;
-        public Material sharedMaterial { get { return mat; } set { mat = value; } }
         /// <summary>As the engine does, reading material gives this renderer its own copy.</summary>
         public Material material
         {
@@ -43,14 +42,13 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Color color = Color.white; public Sprite sprite; }
-    public class TextMesh : Component { public string text = ""; public Color color = Color.white; }
+    public class SpriteRenderer : Renderer { public Color color = Color.white; }
+    public class TextMesh : Component { public string text = ""; }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class Canvas : Behaviour { public Camera worldCamera; }
@@ -65,7 +63,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, playOnAwake;
+        public bool loop;
         public int priority = 128;
         float startedAt = -1f, startOffset;
         public float time
@@ -77,28 +75,22 @@ namespace UnityEngine
         public bool isPlaying { get { return startedAt >= 0 && clip != null && (loop || Played() < clip.length); } }
         public void Play() { startedAt = Time.time; if (clip != null && startOffset >= clip.length) startOffset = 0; }
         public void Stop() { if (startedAt >= 0) startOffset = 0; startedAt = -1f; }
-        public void Pause() { startOffset = time; startedAt = -1f; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class ParticleSystem : Component
     {
         bool playing;
-        public struct MainModule { public float duration; public bool loop; }
+        public struct MainModule { public float duration; }
         public MainModule main { get { return new MainModule { duration = 1f }; } }
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
-        public void Clear() { }
     }
 
     public class Animator : Behaviour
     {
         public readonly List<string> triggers = new List<string>();
         public void SetTrigger(string name) { if (enabled) triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void SetBool(string name, bool value) { }
-        public void Play(string state) { triggers.Add(state); }
     }
 }
 
@@ -108,8 +100,6 @@ namespace UnityEngine.Events
     {
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action a) { listeners.Add(a); }
-        public void RemoveListener(Action a) { listeners.Remove(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 
@@ -117,8 +107,6 @@ namespace UnityEngine.Events
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> a) { listeners.Add(a); }
-        public void RemoveListener(Action<T> a) { listeners.Remove(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T value) { foreach (var l in listeners.ToArray()) l(value); }
     }
 }

@@ -6,19 +6,17 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8
     }
 
     public class PhysicMaterial : Object
     {
-        public float dynamicFriction, staticFriction, bounciness;
+        public float dynamicFriction, staticFriction;
     }
 
     public class Rigidbody : Component
@@ -28,12 +26,10 @@ namespace UnityEngine
         public float mass = 1f, drag, angularDrag = 0.05f;
         public bool useGravity = true;
         public RigidbodyConstraints constraints;
-        public Vector3 angularVelocity;
         public Vector3 velocity { get { return v; } set { v = value; } }
         public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) v = Vector3.zero; } }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         internal override void Bind(GameObject owner) { base.Bind(owner); Physics.bodies.Add(this); }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -42,13 +38,9 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Impulse: v += force / m; break;
-                case ForceMode.VelocityChange: v += force; break;
-                case ForceMode.Acceleration: v += force * Time.fixedDeltaTime; break;
                 default: v += force / m * Time.fixedDeltaTime; break;
             }
         }
-        public void MovePosition(Vector3 p) { position = p; }
-        public void Sleep() { v = Vector3.zero; }
 
         internal void Integrate(float dt)
         {
@@ -70,7 +62,6 @@ namespace UnityEngine
         public bool isTrigger;
         internal override void Bind(GameObject owner) { base.Bind(owner); Physics.colliders.Add(this); }
         public PhysicMaterial material;
-        public PhysicMaterial sharedMaterial { get { return material; } set { material = value; } }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         internal bool Active { get { return enabledFlag && !destroyed && gameObject.activeInHierarchy && gameObject.Live; } }
@@ -163,9 +154,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : BoxCollider { }
-    public class CapsuleCollider : SphereCollider { public float height = 2f; }
-
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -239,11 +227,6 @@ namespace UnityEngine
             }
             return found;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(ray, out _, maxDistance, layerMask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-        }
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask = DefaultRaycastLayers)
         {
             return Raycast(new Ray(start, end - start), out hit, (end - start).magnitude, layerMask);
@@ -256,10 +239,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
-        public bool orthographic;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public Color backgroundColor;
-        public static Camera main { get { return Engine.AllObjects().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(); } }
 
         public Ray ScreenPointToRay(Vector3 p)
         {

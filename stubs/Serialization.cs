@@ -176,11 +176,5 @@ namespace UnityEngine
             using (var doc = JsonDocument.Parse(json))
                 return (T)SerializedData.Read(doc.RootElement, typeof(T), null);
         }
-
-        public static void FromJsonOverwrite(string json, object target)
-        {
-            using (var doc = JsonDocument.Parse(json))
-                SerializedData.Read(doc.RootElement, target.GetType(), target);
-        }
     }
 }

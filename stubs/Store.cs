@@ -75,9 +75,6 @@ namespace SIS
             if (isDebug) Debug.Log("IAPManager: purchase of " + id + " requested; no store available.");
             purchaseFailedEvent?.Invoke("Purchase failed: the store is not available.");
         }
-
-        /// <summary>For tests only: reports a successful purchase to the listeners (records nothing).</summary>
-        internal static void RaisePurchaseSucceeded(string id) { purchaseSucceededEvent?.Invoke(id); }
     }
 
     /// <summary>What the player owns: nothing, except ids tests mark as bought.</summary>
