@@ -529,7 +529,7 @@ namespace UnityEngine
                 if (!r.persistent && !r.asset) Object.Destroy(r);
         }
 
-        /// <summary>Starts over: no objects, no timers, time zero. For a fresh run of the host.</summary>
+        /// <summary>Starts over: no objects, no timers, time zero, random numbers from their seed. For a fresh run of the host.</summary>
         public static void Reset()
         {
             foreach (var r in roots.ToArray()) { r.asset = false; Object.Destroy(r); }
@@ -537,6 +537,7 @@ namespace UnityEngine
             Time.time = 0; fixedAccumulator = 0;
             LeanTween.cancelAll();
             Physics.Reset();
+            Random.InitState(12345);
             Input.Clear();
             SceneManagement.SceneManager.Reset();
         }
