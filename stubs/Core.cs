@@ -89,17 +89,14 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject(string name, params Type[] types)
+        public GameObject(string name, params Type[] types) : this(name, false)
         {
-            this.name = name;
-            transform = Engine.Attach<Transform>(this, typeof(Transform));
-            Engine.roots.Add(this);
             foreach (var t in types) AddComponent(t);
         }
         internal GameObject(string name, bool rect)
         {
             this.name = name;
-            transform = rect ? Engine.Attach<Transform>(this, typeof(RectTransform)) : Engine.Attach<Transform>(this, typeof(Transform));
+            transform = Engine.Attach<Transform>(this, rect ? typeof(RectTransform) : typeof(Transform));
             Engine.roots.Add(this);
         }
         public static GameObject CreateUI(string name, Transform parent = null)
