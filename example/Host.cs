@@ -68,18 +68,9 @@ namespace GameHost
                     case "help": return Help;
                     case "look": return Look();
                     case "wait": Wait(F(w[1])); return "ok";
-                    case "tap":
-                        var button = Live<Button>(w[1]);
-                        if (button == null) return "no button " + w[1];
-                        if (!button.Press()) return "not interactable: " + w[1];
-                        Engine.Step(FrameTime);
-                        return "ok";
-                    case "slide": Live<Slider>(w[1]).value = F(w[2]); Engine.Step(FrameTime); return "ok";
-                    case "toggle":
-                        var toggle = Live<Toggle>(w[1]);
-                        if (toggle == null) return "no toggle " + w[1];
-                        if (!toggle.isActiveAndEnabled || !toggle.interactable) return "not interactable: " + w[1];
-                        toggle.isOn = w[2] == "on"; Engine.Step(FrameTime); return "ok";
+                    case "tap": return Use<Button>("button", w[1], button => button.onClick.Invoke());
+                    case "slide": return Use<Slider>("slider", w[1], slider => slider.value = F(w[2]));
+                    case "toggle": return Use<Toggle>("toggle", w[1], toggle => toggle.isOn = w[2] == "on");
                     case "call": return Call(w[1], w.Skip(2).ToArray());
                     case "touch":
                         var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1], true);
@@ -109,6 +100,17 @@ namespace GameHost
             {
                 return "error: " + ex.Message;
             }
+        }
+
+        /// <summary>A tap on a button, slider or toggle, which the engine passes on only to a live, interactable one.</summary>
+        static string Use<T>(string kind, string name, Action<T> use) where T : Selectable
+        {
+            var control = Live<T>(name);
+            if (control == null) return "no " + kind + " " + name;
+            if (!control.isActiveAndEnabled || !control.IsInteractable()) return "not interactable: " + name;
+            use(control);
+            Engine.Step(FrameTime);
+            return "ok";
         }
 
         void Touch(TouchPhase phase, params Vector2[] points)
@@ -147,7 +149,7 @@ namespace GameHost
         static Component Live(Type type, string objectName)
         {
             var roots = UnityEngine.Object.FindObjectsOfTypeAll(type);
-            return roots.Cast<Component>().Where(c => objectName == null || c.name == objectName || c.name == objectName.Replace('_', ' '))
+            return roots.Cast<Component>().Where(c => objectName == null || c.name.Replace(' ', '_') == objectName.Replace(' ', '_'))
                 .OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
         }
 
@@ -156,7 +158,7 @@ namespace GameHost
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), method = target.Substring(dot + 1), objectName = null;
             int at = typeName.IndexOf('@');
-            if (at >= 0) { objectName = typeName.Substring(at + 1).Replace('_', ' '); typeName = typeName.Substring(0, at); }
+            if (at >= 0) { objectName = typeName.Substring(at + 1); typeName = typeName.Substring(0, at); }
             var type = typeof(PuttPuttWorld).Assembly.GetType(typeName) ?? typeof(Component).Assembly.GetType(typeName);
             if (type == null) return "no type " + typeName;
             var component = Live(type, objectName);
@@ -194,6 +196,7 @@ namespace GameHost
             var ball = pc.EmojiBall.transform.position;
             var screen = pc.contentCam.WorldToScreenPoint(ball);
             sb.AppendLine($"ball: ({ball.x:0.00}, {ball.z:0.00}) speed {pc.golfBallRigi.velocity.magnitude:0.00} screen {screen.x:0} {screen.y:0}");
+            if (world.YoutubePlayBack.isPlaying) sb.AppendLine("video: " + world.YoutubePlayBack.playingUrl);
             var music = SoundManager.instance.musicSource;
             sb.AppendLine($"music: {(music.clip != null ? music.clip.name : "none")} volume {music.volume:0.00}");
             foreach (var go in Walk())
@@ -204,7 +207,7 @@ namespace GameHost
                 var text = go.GetComponent<Text>();
                 if (text != null && text.text != "" && go.GetComponentInParent<Button>() == null) sb.AppendLine($"text {go.name}: {text.text}");
                 var b = go.GetComponent<Button>();
-                if (b != null) sb.AppendLine($"button {go.name}: {go.GetComponentInChildren<Text>(true).text}{(b.interactable && b.enabled ? "" : " (off)")}");
+                if (b != null) sb.AppendLine($"button {go.name}: {go.GetComponentInChildren<Text>(true).text}{(b.IsInteractable() && b.enabled ? "" : " (off)")}");
                 var s = go.GetComponent<Slider>();
                 if (s != null) sb.AppendLine($"slider {go.name}: {s.value:0.##} of {s.maxValue:0.##}");
                 var tm = go.GetComponent<TextMesh>();

@@ -43,6 +43,7 @@ namespace GameHost
             load.loadingText = Label("Loading Text", canvas.transform);
             load.audio = Add<AudioSource>(load.gameObject);
             load.audio.clip = Clip("Loading Jingle", 5f);
+            Button("2D Button", canvas.transform, load.Run2D, "2d");
         }
 
         static void BuildMain()
@@ -345,7 +346,10 @@ namespace GameHost
             b.OtherPortal = Sphere(portalA, 0.1f, true);
             a.particle = Go("Portal Particle", portalA.transform);
             b.particle = Go("Portal Particle", portalB.transform);
+            // Each portal's animation re-arms the other portal; the battery's animation fires its cannons in turn.
+            Add<Animator>(portalA).clip = Add<Animator>(portalB).clip = Cues(3f, (3f, "ColliderOn"));
             var cannons = Add<Cannon_fire>(Go("Cannons", root.transform, 0, 0, 3));
+            Add<Animator>(cannons.gameObject).clip = Cues(3f, Enumerable.Range(1, 6).Select(i => (i * 0.5f, "Fire" + i)).ToArray());
             for (int i = 1; i <= 6; i++)
             {
                 var cannon = Go("Cannon " + i, cannons.transform);
@@ -356,6 +360,11 @@ namespace GameHost
             placer.flagAnim = Go("Flag Anim", root.transform);
             Go("Pin", placer.transform).tag = "flag";
             return root;
+        }
+
+        static AnimationClip Cues(float length, params (float time, string method)[] cues)
+        {
+            return new AnimationClip { length = length, events = cues.Select(c => new AnimationEvent { time = c.time, functionName = c.method }).ToArray() };
         }
 
         static PuttControls BuildControls(PuttPuttWorld world, GameObject ball, Rigidbody rigi, GameObject golfColl, GameObject ground, GameObject joint1, Camera cam, Transform hud)
@@ -446,6 +455,8 @@ namespace GameHost
             Button("Close Shop Button", shop.modalTween.buttons.transform, shop.CloseShop, "close");
             shop.magneticScrollRectBalls = Add<MagneticScrollRect>("Balls", content);
             shop.magneticScrollRectClubs = Add<MagneticScrollRect>("Clubs", content);
+            var balls = Add<ToggleGroup>(shop.magneticScrollRectBalls.gameObject);
+            var clubs = Add<ToggleGroup>(shop.magneticScrollRectClubs.gameObject);
             for (int i = 0; i < Balls.Length + Clubs.Length; i++)
             {
                 bool isBall = i < Balls.Length;
@@ -456,6 +467,7 @@ namespace GameHost
                 iap.productId = id;
                 iap.indexInRect = isBall ? i : i - Balls.Length;
                 var toggle = Add<Toggle>(item);
+                toggle.group = isBall ? balls : clubs;
                 if (isBall) toggle.onValueChanged.AddListener(Add<ShopBallMeshBuilder>(item).AddBall);
                 else toggle.onValueChanged.AddListener(Add<ShopClubMeshBuilder>(item).AddClub);
                 toggle.onValueChanged.AddListener(on => iap.IsSelected(on));

@@ -21,10 +21,7 @@ public class LeaderboardManager : MonoBehaviour
 
     public void SubmitScoreToGPGS(int score)
     {
-        Social.ReportScore(score, leaderboardID, success =>
-        {
-            Debug.Log(success ? "Score submitted: " + score : "Score not submitted: not signed in");
-        });
+        Social.ReportScore(score, leaderboardID, success => { });
     }
 
     public void ShowGPGSLeaderboard()

@@ -1077,6 +1077,11 @@ public class PuttPuttWorld : MonoBehaviour
 
     public void TurnOffFlag()
     {
+        if (UniverseData.Instance.PlanetsInfo[0].data.Flag != null)
+        {
+            UniverseData.Instance.PlanetsInfo[0].data.holeData[UniverseData.Instance.CurrentHole].holeManager.flagCurrent.SetActive(true);
+            UniverseData.Instance.PlanetsInfo[0].data.Flag.SetActive(false);
+        }
     }
     //endflag
 

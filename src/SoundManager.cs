@@ -201,15 +201,15 @@ public class SoundManager : MonoBehaviour
 
         float finalVol = maxMusicVolume;
 
-        while (musicSource.volume < finalVol)
+        while (musicSource.volume < maxMusicVolume)
         {
             yield return null;
             // Adds finalVol / fadeTime per second, so the fade-in lasts fadeTime. With 0.75 and 3
             // s that is 0.25 per second.
             musicSource.volume += Time.deltaTime * finalVol / fadeTime;
         }
-        // Clamps the overshoot from the last frame's step.
-        musicSource.volume = finalVol;
+        // Clamps the overshoot from the last frame's step; the target follows the settings slider.
+        musicSource.volume = maxMusicVolume;
 
     }
 

@@ -169,7 +169,7 @@ public class TouchInputManager : MonoBehaviour
                                 }
 
                             }
-                            else
+                            else if (lp.x < fp.x)
                             {   //Left swipe
                                 Debug.Log("Left Swipe");
                                 if (PuttPuttWorld.Instance.CurrentState == PuttPuttWorld.GameState.WorldMap)

@@ -131,13 +131,14 @@ public class UIMain : MonoBehaviour
         PuttPuttWorld.Instance.Shop();
 
         SoundManager.instance.PlayButtonSelect();
-        // Hides whichever of the two screens is currently showing.
+        // Hides whichever of the two screens is currently showing; in play neither is (2).
+        activeScreen = 2;
         if (confirmPlaceScreen.gameObject.activeSelf)
         {
             activeScreen = 1;
             confirmPlaceScreen.TweenOut();
         }
-        else
+        else if (planetSelectScreen.gameObject.activeSelf)
         {
             activeScreen = 0;
             planetSelectScreen.TweenOut();

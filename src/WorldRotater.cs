@@ -45,6 +45,7 @@ public class WorldRotater : MonoBehaviour
     public float zoomTime = 2f;
     int loadedPlanet;
     bool settingSlider;
+    Camera framedCamera;
 
     void OnEnable()
     {
@@ -61,6 +62,17 @@ public class WorldRotater : MonoBehaviour
     void Start()
     {
         ReRunStart();
+    }
+
+    // The AR/2D switch in the confirm screen or in play hands over to the other camera and target: they frame
+    // the hole (or the asteroid) as the one before did.
+    void LateUpdate()
+    {
+        PuttPuttWorld.GameState state = PuttPuttWorld.Instance.CurrentState;
+        if (Cam != framedCamera && (state == PuttPuttWorld.GameState.Setup || state == PuttPuttWorld.GameState.Playing))
+        {
+            FramePlay();
+        }
     }
 
     // The next and back buttons step through the holes on the world map and through the planets in the galaxy.
@@ -155,6 +167,11 @@ public class WorldRotater : MonoBehaviour
             }
             QuickLevelCheck();
         }
+        else if (state == PuttPuttWorld.GameState.AsteroidMap)
+        {
+            // On the asteroid map the planet screen's zoom out and visit take it as endless mode.
+            PuttPuttWorld.Instance.inEndlessMode = true;
+        }
     }
 
     Vector3 HolePosition()
@@ -166,6 +183,7 @@ public class WorldRotater : MonoBehaviour
     // from when it is switched on, as the 2D switch does after framing), any other camera is placed.
     void Frame(Vector3 focus, float distance, float time)
     {
+        framedCamera = Cam;
         LeanTween.cancel(target.gameObject);
         LeanTween.move(target.gameObject, focus, time).setEase(LeanTweenType.easeInOutCirc);
         lockTarget.position = focus;
@@ -254,6 +272,7 @@ public class WorldRotater : MonoBehaviour
     {
         if (PuttPuttWorld.Instance.CurrentState == PuttPuttWorld.GameState.GalaxyMap)
         {
+            isplayingUnlock = false;
             StartCoroutine(Zoom());
             if (PuttPuttWorld.Instance.CurrentPlayersData.PlanetPlayed != loadedPlanet)
             {
@@ -267,11 +286,16 @@ public class WorldRotater : MonoBehaviour
             return;
         }
 
-        if (PuttPuttWorld.Instance.CurrentState == PuttPuttWorld.GameState.AsteroidMap)
-        {
-            PuttPuttWorld.Instance.inEndlessMode = true;
-        }
         PuttPuttWorld.Instance.Setup();
+        FramePlay();
+        if (PlayButtonPressed != null)
+        {
+            PlayButtonPressed();
+        }
+    }
+
+    void FramePlay()
+    {
         if (PuttPuttWorld.Instance.inEndlessMode)
         {
             Frame(PuttPuttWorld.Instance.AsteroidMap.BallPoistion.position, DistancePlay, rotateTime);
@@ -279,10 +303,6 @@ public class WorldRotater : MonoBehaviour
         else
         {
             Frame(HolePosition(), DistancePlay, rotateTime);
-        }
-        if (PlayButtonPressed != null)
-        {
-            PlayButtonPressed();
         }
     }
 
@@ -345,6 +365,7 @@ public class WorldRotater : MonoBehaviour
             return;
         }
 
+        PuttPuttWorld.Instance.TurnOffFlag();
         PuttPuttWorld.Instance.SetCurretHoleInfo();
         PuttPuttWorld.Instance.SaveGameData();
         PuttPuttWorld.Instance.WorldMap();
@@ -378,7 +399,8 @@ public class WorldRotater : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlocks the chosen planet, which has enough stars, and saves it.
+    /// Unlocks the chosen planet, which has enough stars, and saves it. The planet screen stays blocked until
+    /// the zoom-in that follows (Setup).
     /// </summary>
     public void PlayLockAnimation()
     {
@@ -388,7 +410,6 @@ public class WorldRotater : MonoBehaviour
         LeanTween.scale(GalaxyPlanets[UniverseData.Instance.CurrentPlanet].gameObject, Vector3.one * 1.2f, 0.5f).setLoopPingPong(2).setOnComplete(() =>
         {
             SoundManager.instance.PlayCompletePlanet();
-            isplayingUnlock = false;
         });
     }
 

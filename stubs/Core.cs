@@ -306,6 +306,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Animator> animators = new List<Animator>();
         internal static bool dormant;
         static int dormantDepth;
         static float fixedAccumulator;
@@ -422,11 +423,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Script exceptions caught by the loop, as the engine logs them and goes on.</summary>
-        public static readonly List<Exception> Exceptions = new List<Exception>();
+        /// <summary>A script exception caught by the loop, logged as the engine does before it goes on.</summary>
         internal static void Report(Exception ex)
         {
-            Exceptions.Add(ex);
             var frame = ex.StackTrace?.Split('\n').FirstOrDefault()?.Trim();
             Console.WriteLine(ex.GetType().Name + ": " + ex.Message + " " + frame);
         }
@@ -482,7 +481,7 @@ namespace UnityEngine
                 if (!mb.destroyed && mb.gameObject.Live && mb.isActiveAndEnabled) yield return mb;
         }
 
-        /// <summary>One frame of dt seconds: fixed steps with physics, Start, Update, coroutines, Invoke, tweens, LateUpdate.</summary>
+        /// <summary>One frame of dt seconds: fixed steps with physics, Start, Update, coroutines, Invoke, animation cues, tweens, LateUpdate.</summary>
         public static void Step(float dt)
         {
             behaviours.RemoveAll(b => b.destroyed);
@@ -510,6 +509,8 @@ namespace UnityEngine
                 timers.Remove(t);
                 t.action();
             }
+            animators.RemoveAll(a => a.destroyed);
+            foreach (var a in animators.ToArray()) a.Play(dt);
             LeanTween.update();
             SceneManagement.SceneManager.Update();
             foreach (var mb in Running()) Call(mb, "LateUpdate");
@@ -530,7 +531,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var r in roots.ToArray()) { r.asset = false; Object.Destroy(r); }
-            roots.Clear(); behaviours.Clear(); timers.Clear(); Exceptions.Clear();
+            roots.Clear(); behaviours.Clear(); animators.Clear(); timers.Clear();
             Time.time = 0; fixedAccumulator = 0;
             LeanTween.cancelAll();
             Physics.Reset();

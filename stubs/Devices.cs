@@ -1,5 +1,5 @@
 // Replacements for device and service plugins the game's scripts call: a YouTube video player that
-// plays nothing, the iOS haptic feedback plugin (records what it was asked) and an ad network that
+// plays nothing, the iOS haptic feedback plugin (no device: it does nothing) and an ad network that
 // shows nothing and reports every ad as watched to its end.
 using System;
 using System.Linq;
@@ -18,14 +18,12 @@ public class YoutubePlayer : MonoBehaviour
     public void Stop() { isPlaying = false; }
 }
 
-/// <summary>Haptics stand-in: records the last feedback asked for and how many.</summary>
+/// <summary>Haptics stand-in: there is no device to shake.</summary>
 public class iOSHapticFeedback : MonoBehaviour
 {
-    public enum iOSFeedbackType { ImpactLight, ImpactMedium, ImpactHeavy, Success, None }
+    public enum iOSFeedbackType { ImpactLight, ImpactMedium, ImpactHeavy, Success }
 
     static iOSHapticFeedback instance;
-    public iOSFeedbackType lastFeedback = iOSFeedbackType.None;
-    public int triggerCount;
 
     /// <summary>The live one in the scene, else a new one on its own kept object.</summary>
     public static iOSHapticFeedback Instance
@@ -43,7 +41,7 @@ public class iOSHapticFeedback : MonoBehaviour
 
     void Awake() { if (instance == null) instance = this; }
 
-    public void Trigger(iOSFeedbackType type) { lastFeedback = type; triggerCount++; }
+    public void Trigger(iOSFeedbackType type) { }
 }
 
 namespace AdNetwork
@@ -53,11 +51,8 @@ namespace AdNetwork
     /// <summary>Ad network stand-in: shows nothing, reports Finished on the next frame.</summary>
     public static class Advertisement
     {
-        public static int ShownCount { get; private set; }
-
         public static void Show(string placement, Action<ShowResult> onDone)
         {
-            ShownCount++;
             if (onDone != null) Engine.Later(0f, () => onDone(ShowResult.Finished));
         }
     }

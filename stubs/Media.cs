@@ -80,17 +80,41 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         bool playing;
-        public struct MainModule { public float duration; }
-        public MainModule main { get { return new MainModule { duration = 1f }; } }
+        public struct MainModule { }
+        public MainModule main { get { return new MainModule(); } }
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
     }
 
+    /// <summary>An animation clip as far as the engine's part plays it: its length and its cues.</summary>
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+    public class AnimationEvent { public float time; public string functionName; }
+
     public class Animator : Behaviour
     {
         public readonly List<string> triggers = new List<string>();
+        /// <summary>Host: the clip this animator loops; at each cue's time the method of that name is called on the object's scripts.</summary>
+        public AnimationClip clip;
+        float clipTime;
         public void SetTrigger(string name) { if (enabled) triggers.Add(name); }
+
+        internal override void Bind(GameObject owner) { base.Bind(owner); Engine.animators.Add(this); }
+
+        internal void Play(float dt)
+        {
+            if (clip == null || !isActiveAndEnabled || !gameObject.Live) return;
+            float from = clipTime, to = clipTime + dt;
+            foreach (var cue in clip.events)
+                for (float t = cue.time; t <= to; t += clip.length)
+                    if (t > from)
+                        foreach (var script in GetComponents<MonoBehaviour>()) if (script.isActiveAndEnabled) Engine.Call(script, cue.functionName);
+            clipTime = to % clip.length;
+        }
     }
 }
 
@@ -116,14 +140,13 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         static EventSystem fallback;
-        /// <summary>Host: when set, touches count as landing on a UI element.</summary>
-        public static bool pointerOverUI;
         public static EventSystem current
         {
             get { return fallback != null ? fallback : (fallback = new GameObject("EventSystem").AddComponent<EventSystem>()); }
         }
-        public bool IsPointerOverGameObject() { return pointerOverUI; }
-        public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
+        /// <summary>The host's touches land on the scene, never on a UI element.</summary>
+        public bool IsPointerOverGameObject() { return false; }
+        public bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 }
 
@@ -139,19 +162,25 @@ namespace UnityEngine.UI
         public float fillAmount = 1f;
     }
 
-    public class Selectable : Behaviour { public bool interactable = true; }
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+        /// <summary>As the engine decides: interactable, and no CanvasGroup on it or above it blocks interaction.</summary>
+        public bool IsInteractable()
+        {
+            for (var t = transform; t != null; t = t.parent)
+            {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && !group.interactable) return false;
+            }
+            return interactable;
+        }
+    }
 
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        /// <summary>Host: a tap, which the engine passes on only to a live, interactable button.</summary>
-        public bool Press()
-        {
-            if (!isActiveAndEnabled || !interactable) return false;
-            onClick.Invoke();
-            return true;
-        }
     }
 
     public class Slider : Selectable
@@ -175,12 +204,31 @@ namespace UnityEngine.UI
         }
     }
 
+    public class ToggleGroup : Behaviour { internal readonly List<Toggle> toggles = new List<Toggle>(); }
+
     public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool on;
-        public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
+        ToggleGroup toggleGroup;
+        /// <summary>Turning one toggle of a group on turns the others off first.</summary>
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set { toggleGroup?.toggles.Remove(this); toggleGroup = value; toggleGroup?.toggles.Add(this); }
+        }
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value) return;
+                on = value;
+                if (value && toggleGroup != null) foreach (var other in toggleGroup.toggles) if (other != this) other.isOn = false;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 }
 
@@ -195,9 +243,8 @@ namespace UnityEngine
     /// <summary>The social platform: no sign-in service here, so no user is signed in and a report answers false.</summary>
     public static class Social
     {
-        public static int LeaderboardShown;
         public static SocialPlatforms.ILocalUser localUser { get; } = new SocialPlatforms.LocalUser();
         public static void ReportScore(long score, string board, Action<bool> callback) { callback?.Invoke(false); }
-        public static void ShowLeaderboardUI() { LeaderboardShown++; }
+        public static void ShowLeaderboardUI() { }
     }
 }

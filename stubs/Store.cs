@@ -1,13 +1,11 @@
 // Replacement for the Simple IAP System (SIS) billing package: only what the game's scripts call.
-// A billing stand-in: there is no store, so every purchase fails and nothing counts as bought
-// unless code among the tests marks it (DBManager.SetPurchased is internal, visible to "Tests").
+// A billing stand-in: there is no store, so every purchase fails and nothing counts as bought;
+// nothing outside the tests can mark an item bought.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
 
 namespace SIS
 {
@@ -17,11 +15,9 @@ namespace SIS
         public string productId = "";
         /// <summary>The item's position in its scroll rect.</summary>
         public int indexInRect;
-        public bool selected;
 
         public void IsSelected(bool thisSelect)
         {
-            selected = thisSelect;
             ShopManager.RaiseSelection(productId, thisSelect);
         }
 
@@ -33,8 +29,6 @@ namespace SIS
     {
         static ShopManager instance;
         public Text messageText;
-        /// <summary>The last text given to ShowMessage.</summary>
-        public static string lastMessage;
 
         public static event Action<string> itemSelectedEvent;
         public static event Action<string> itemDeselectedEvent;
@@ -52,7 +46,6 @@ namespace SIS
 
         public static void ShowMessage(string text)
         {
-            lastMessage = text;
             if (instance != null && instance.messageText != null) instance.messageText.text = text;
             Debug.Log(text);
         }
@@ -77,16 +70,11 @@ namespace SIS
         }
     }
 
-    /// <summary>What the player owns: nothing, except ids tests mark as bought.</summary>
+    /// <summary>What the player owns: nothing, as no store sells anything here.</summary>
     public static class DBManager
     {
         static readonly HashSet<string> purchased = new HashSet<string>();
 
         public static bool isPurchased(string id) { return id != null && purchased.Contains(id); }
-
-        internal static void SetPurchased(string id, bool value)
-        {
-            if (value) purchased.Add(id); else purchased.Remove(id);
-        }
     }
 }

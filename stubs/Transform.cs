@@ -16,7 +16,6 @@ namespace UnityEngine
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public Transform Find(string n) { return children.Find(c => c.name == n); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {

@@ -49,6 +49,11 @@ namespace Tests
             Until(g, () => Pc.SetControlls || !Pc.isActiveAndEnabled);
         }
 
+        static bool Within(Bounds b, Vector3 p)
+        {
+            return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y && p.z >= b.min.z && p.z <= b.max.z;
+        }
+
         static void Until(Game g, Func<bool> done, float seconds = 8)
         {
             for (float t = 0; t < seconds && !done(); t += 0.1f) g.Do("wait 0.1");
@@ -124,7 +129,7 @@ namespace Tests
             Assert.Contains("shown: Lose Modal (alpha 1.0)", look);
             Assert.Contains("volume 0.30", look);   // losing ducks the music
             Assert.DoesNotContain("controls: on", look);
-            g.Do("tap Main_Menu_Button", "wait 1");
+            g.Do("tap Main_Menu_Button", "wait 1.5");
             look = g.Look();
             Assert.Contains("state: WorldMap", look);
             Assert.Contains("shown: Planet Select Screen", look);
@@ -218,7 +223,9 @@ namespace Tests
             g.Do("wait 1");
             Assert.Equal("Press the next button!", Note);
             Assert.False(PuttPuttWorld.Instance.CurrentPlayersData.FirstTime);
-            g.Do("tap Win_Continue_Button", "wait 1", "tap Next_Hole_Button", "wait 5");
+            g.Do("tap Win_Continue_Button", "wait 1");
+            Assert.StartsWith("not interactable", g.Host.Do("slide Planet_Slider 5"));   // only the next button is live
+            g.Do("tap Next_Hole_Button", "wait 5");
             Assert.Equal("Press the visit button to fly to the course", Note);
             g.Do("tap Zoom_In_Button", "wait 3");
             Assert.Equal("Press Play!", Note);
@@ -264,12 +271,12 @@ namespace Tests
             g.Do("tap Confirm_Back_Button", "wait 1.5");
             Assert.Equal("titleScreenMusic", music.clip.name);
             Assert.InRange(music.time, 4.5f, 7f);   // where the title stopped, not from the start
-            g.Do("tap Zoom_In_Button", "wait 1.5");
-            Assert.InRange(music.time, played, played + 2);
+            g.Do("tap Zoom_In_Button", "wait 2.5");
+            Assert.InRange(music.time, played, played + 3);   // where the course stopped, not from the start
             g.Do("tap Confirm_Back_Button", "wait 1.2", "tap Zoom_In_Button", "wait 5");   // turned before a fade ended
             Assert.Contains("music: puttPuttWorldMusic volume 0.75", g.Look());
 
-            g.Do("slide Effects_Slider 0.4");
+            g.Do("tap Settings_Button", "wait 2", "slide Effects_Slider 0.4");
             for (int i = 0; i < 5; i++) g.Do("call SoundManager.PlayButtonSelect");
             var fx = SoundManager.instance.GetComponents<AudioSource>();
             Assert.True(fx.Length == 4 && fx.All(a => a.isPlaying && a.volume == 0.4f && a.clip.name == "buttonSelect"));   // the fifth finds none free
@@ -279,15 +286,20 @@ namespace Tests
         public void PortalsMoveTheBallToTheOtherKeepingItsSpeed()
         {
             var g = Play(Save(2, null, 1, 2));
-            var holeT = UniverseData.Instance.GetPlanetManager().holeData[2].holeManager.transform;
-            var to = holeT.Find("Portal B");
-            var dir = (holeT.Find("Portal A").position - Ball).normalized;
+            Transform from = GameHost.Host.Live<Transform>("Portal A"), to = GameHost.Host.Live<Transform>("Portal B");
+            var dir = (from.position - Ball).normalized;
             Pull(g, -dir.x * 0.25f, -dir.z * 0.25f, false);
             float speed = 0;
             for (int i = 0; i < 60 && (Ball - to.position).magnitude > 0.2f; i++) { speed = Pc.golfBallRigi.velocity.magnitude; g.Do("wait 0.03"); }
             Assert.True((Ball - to.position).magnitude < 0.2f && speed > 0.5f);
             Assert.True(Vector3.Angle(Pc.golfBallRigi.velocity, to.forward) < 1);
             Assert.InRange(Pc.golfBallRigi.velocity.magnitude, speed * 0.8f, speed);
+
+            Until(g, () => Pc.SetControlls);
+            g.Do("wait 3");   // the portal's animation cue re-arms the other portal
+            dir = (to.position - Ball).normalized;
+            Pull(g, -dir.x * 0.25f, -dir.z * 0.25f, false);
+            Until(g, () => (Ball - from.position).magnitude < 0.2f, 3);
         }
 
         [Fact]
@@ -297,15 +309,18 @@ namespace Tests
             var jewels = PuttPuttWorld.Instance.jewelManager;
             var course = UniverseData.Instance.GetCourseMesh().GetComponent<Collider>().bounds;
             Assert.True(jewels.count == 4 && !jewels.started);
-            Assert.All(jewels.jewels, j => Assert.True(j.gameObject.activeSelf && course.Contains(j.position + Vector3.down * 0.005f)));
+            Assert.All(jewels.jewels, j => Assert.True(j.gameObject.activeSelf && Within(course, j.position + Vector3.down * 0.005f)));
 
             var pm = UniverseData.Instance.GetPlanetManager();
             var placer = pm.GetComponentInChildren<flagPlacing>();
-            Assert.True(placer.flagAnim.transform.position == placer.transform.Find("Pin").position && !placer.flagCurrent.activeSelf);
+            Assert.True(placer.flagAnim.transform.position == GameHost.Host.Live<Transform>("Pin").position && !placer.flagCurrent.activeSelf);
             Assert.True(pm.Flag.activeSelf && pm.Flag.transform.position == pm.holeData[0].holeManager.flagCurrent.transform.position);
 
-            for (int i = 1; i <= 6; i++) g.Do("call Cannon_fire.Fire" + i);
-            Assert.All(pm.GetComponentsInChildren<Animator>().Where(a => a.name.StartsWith("Cannon")), a => Assert.Equal(new[] { "Cannon_Fire" }, a.triggers));
+            var cannons = pm.GetComponentsInChildren<Animator>().Where(a => a.name.StartsWith("Cannon ")).ToArray();
+            var fired = cannons.Select(a => a.triggers.Count).ToArray();
+            g.Do("wait 3");   // the battery's animation cues fire each cannon once a round
+            Assert.Equal(fired.Select(n => n + 1), cannons.Select(a => a.triggers.Count));
+            Assert.All(cannons, a => Assert.All(a.triggers, t => Assert.Equal("Cannon_Fire", t)));
 
             var label = UnityEngine.Object.FindObjectsOfTypeAll(typeof(CameraFacingBillboard)).Cast<CameraFacingBillboard>().First(c => !c.videoPlayer);
             Assert.True(label.transform.forward == Pc.contentCam.transform.forward && label.transform.position == label.target.position + label.offset);

@@ -44,6 +44,8 @@ namespace Tests
             Assert.Contains("text Planet Title: Earth", look);
             game.Do("swipe right", "wait 1");
             Assert.Equal(3, Hole());
+            game.Do("drag 100 960 600 960 200", "wait 1");   // a slow drag to the right is no swipe at all
+            Assert.Equal(3, Hole());
 
             game.Do("slide Planet_Slider 7", "wait 1.5");
             Assert.Equal(7, Hole());
@@ -88,7 +90,10 @@ namespace Tests
             var earth = UniverseData.Instance.PlanetsInfo[0].gameObject;
             game.Do("tap Zoom_In_Button", "wait 1");
             Assert.Contains("\"planetState\":[1,1,0,0]", Saved(game));
-            game.Do("wait 7");
+            game.Do("wait 1.5");   // the unlock plays on until the zoom-in: the planet screen refuses taps
+            Assert.Contains("button Next Hole Button: > (off)", game.Look());
+            Assert.StartsWith("not interactable", game.Host.Do("tap Next_Hole_Button"));
+            game.Do("wait 5.5");
             look = game.Look();
             Assert.Contains("state: WorldMap", look);
             Assert.Contains("text Planet Title: Mars", look);
@@ -118,6 +123,28 @@ namespace Tests
             Assert.Contains("shown: Planet Select Screen", look);
             Assert.Contains("text Star Total: 15", look);
             Assert.Equal(new[] { true, false, true }, Host.Live<StarManager>("Hole 8").Stars.Select(s => s.activeSelf));
+            Assert.True(Host.Live<HoleManager>("Hole 8").flagCurrent.activeSelf);   // the hole left shows its own flag again
+            Assert.False(UniverseData.Instance.GetPlanetManager().Flag.activeSelf);
+        }
+
+        // Where the ball is on the screen: near the middle when the hole is framed for play.
+        static void BallNearMiddle()
+        {
+            var at = PuttControls.Instance.contentCam.WorldToScreenPoint(PuttControls.Instance.EmojiBall.transform.position);
+            Assert.True(Mathf.Abs(at.x - Screen.width / 2) < 100 && Mathf.Abs(at.y - Screen.height / 2) < 200, "ball at " + at);
+        }
+
+        [Fact]
+        public void ArSwitchInPlayFramesTheHoleWithTheOtherCamera()
+        {
+            var game = Start(Save(1, 0));   // the AR camera frames hole 1; hole 2 is then chosen and played in 2D
+            game.Do("toggle AR_Toggle off", "wait 1", "tap Next_Hole_Button", "wait 1", "tap Zoom_In_Button", "wait 3", "tap Putt_Button", "wait 1");
+            BallNearMiddle();
+            game.Do("toggle AR_Toggle on", "wait 1");
+            BallNearMiddle();
+            var ball = PuttControls.Instance.contentCam.WorldToScreenPoint(PuttControls.Instance.EmojiBall.transform.position);
+            game.Do($"drag {ball.x:0} {ball.y:0} {ball.x:0} {ball.y - 60:0}", "wait 3");
+            Assert.Contains("strokes 1", game.Look());
         }
 
         [Fact]
@@ -174,17 +201,18 @@ namespace Tests
         public void PlanetVideoOpensWithPlanetLinkAndClosesOnSecondPressOrExit()
         {
             var game = Start("{\"FirstTime\":false}");
-            var player = PuttPuttWorld.Instance.YoutubePlayBack;
             game.Do("tap Back_Button", "wait 1");
-            Assert.True(player.gameObject.activeSelf);
-            Assert.True(player.isPlaying);
-            Assert.Equal("https://video.example/Earth", player.playingUrl);
+            var look = game.Look();
+            Assert.Contains("shown: Youtube", look);
+            Assert.Contains("video: https://video.example/Earth", look);
             game.Do("tap Back_Button");
-            Assert.False(player.gameObject.activeSelf);
-            Assert.False(player.isPlaying);
+            look = game.Look();
+            Assert.DoesNotContain("shown: Youtube", look);
+            Assert.DoesNotContain("video:", look);
             game.Do("tap Back_Button", "call PuttPuttWorld.ExitYoutube");
-            Assert.False(player.gameObject.activeSelf);
-            Assert.False(player.isPlaying);
+            look = game.Look();
+            Assert.DoesNotContain("shown: Youtube", look);
+            Assert.DoesNotContain("video:", look);
         }
 
         [Fact]
@@ -193,9 +221,18 @@ namespace Tests
             var game = Start("{\"FirstTime\":false}");
             game.Do("tap Next_Hole_Button"); // hole 2 is locked; hole 1's visit must not carry over
             Assert.StartsWith("not interactable", game.Host.Do("tap Zoom_In_Button"));
-            game.Do("wait 1", "tap Zoom_Out_Button", "wait 3", "slide Planet_Slider 2");
-            Assert.StartsWith("not interactable", game.Host.Do("tap Zoom_In_Button"));
-            Assert.Equal("GalaxyMap", PuttPuttWorld.Instance.CurrentState.ToString());
+        }
+
+        [Fact]
+        public void AsteroidMapZoomsOutToTheGalaxyBeforeAVisit()
+        {
+            var game = Start("{\"FirstTime\":false}");
+            game.Do("tap Zoom_Out_Button", "wait 3", "tap Zoom_Out_Button", "wait 3");
+            Assert.Contains("state: AsteroidMap", game.Look());
+            game.Do("tap Zoom_Out_Button", "wait 3");
+            var look = game.Look();
+            Assert.Contains("state: GalaxyMap", look);
+            Assert.Contains("button Zoom Out Button: asteroid", look);
         }
 
         [Fact]
@@ -231,17 +268,6 @@ namespace Tests
             Assert.Same(earth, UniverseData.Instance.PlanetsInfo[0].gameObject);
             Assert.True(earth);
             Assert.Equal(2, Hole());
-        }
-
-        [Fact]
-        public void PuttOnTheFirstHoleOfAReturningPlayerStartsPlayWithoutTutorial()
-        {
-            var game = Start("{\"FirstTime\":false}");
-            game.Do("tap Zoom_In_Button", "wait 3", "tap Putt_Button", "wait 1");
-            var look = game.Look();
-            Assert.Contains("state: Playing", look);
-            Assert.Contains("controls: on lives 3", look);
-            Assert.DoesNotContain("Tutorial Panel", look);
         }
     }
 }

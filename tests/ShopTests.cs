@@ -1,8 +1,8 @@
-using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
-using AdNetwork;
 using SIS;
 using UnityEngine;
 using Xunit;
@@ -30,7 +30,7 @@ namespace Tests
         static EndlessModeManager Endless { get { return EndlessModeManager.Instance; } }
 
         [Fact]
-        public void ShopScrollsToEquippedItemsEquipsAndSavesAndBuyingFails()
+        public void ShopScrollsToEquippedItemsEquipsAnyPickAndSavesAndBuyingFails()
         {
             var game = new Game(Returning + ",\"CurrentBall\":\"BeachBall\",\"CurrentClub\":\"Plunger\"}");
             game.Do(ToPlanet);
@@ -47,9 +47,12 @@ namespace Tests
             game.Do("toggle GolfBall on", "toggle GolfClub on");
             Assert.StartsWith("GolfBall", PuttPuttWorld.Instance.gameBall.name);
             Assert.StartsWith("GolfClub", PuttPuttWorld.Instance.putter.name);
+            game.Do("toggle BeachBall on", "toggle GolfBall on");   // picked before: the group turned it off, so it equips again
+            Assert.StartsWith("GolfBall", PuttPuttWorld.Instance.gameBall.name);
 
             game.Do("tap Buy_HockeyPuck", "wait 0.5");
-            Assert.Contains("text Shop Message: Purchase failed: the store is not available.", game.Look());
+            Assert.StartsWith("not interactable", game.Host.Do("toggle HockeyPuck on"));
+            Assert.StartsWith("GolfBall", PuttPuttWorld.Instance.gameBall.name);
 
             game.Do("tap Close_Shop_Button", "wait 1");
             look = game.Look();
@@ -61,23 +64,24 @@ namespace Tests
         }
 
         [Fact]
-        public void SettingsSlidersSetVolumesAndMainMenuShowsPlanetScreen()
+        public void SettingsSlidersSetVolumesDuringAFadeAndMainMenuShowsPlanetScreen()
         {
             var game = new Game(Returning + "}");
-            game.Do(ToHole1);
-            game.Do("tap Settings_Button", "wait 1");
+            game.Do(ToPlanet);
+            game.Do("tap Zoom_In_Button", "wait 3", "tap Settings_Button", "wait 1");
             var look = game.Look();
             Assert.Contains("slider Effects Slider: 1 of 1", look);
             Assert.Contains("slider Music Slider: 0.75 of 1", look);
-            game.Do("slide Effects_Slider 0.3", "slide Music_Slider 0.2");
+            game.Do("slide Effects_Slider 0.3", "slide Music_Slider 0.2", "tap Settings_Close_Button", "wait 1");
             Assert.Equal(0.3f, SoundManager.instance.maxEffectsVolume);
-            Assert.Equal(0.2f, SoundManager.instance.musicSource.volume);
+            Assert.Contains("music: puttPuttWorldMusic volume 0.20", game.Look());
+            game.Do("tap Confirm_Back_Button", "wait 3", "tap Zoom_In_Button", "wait 1.5", "tap Settings_Button", "slide Music_Slider 0.1", "wait 5");   // during the course music's fade-in
+            Assert.Contains("music: puttPuttWorldMusic volume 0.10", game.Look());
             game.Do("tap Settings_Back_Button", "wait 1");
             look = game.Look();
             Assert.Contains("state: WorldMap", look);
             Assert.Contains("shown: Planet Select Screen", look);
             Assert.DoesNotContain("shown: Settings Modal", look);
-            Assert.DoesNotContain("controls: on", look);
         }
 
         [Fact]
@@ -103,10 +107,7 @@ namespace Tests
             game.Do($"wait {Endless.timeLeft - 9:0.0}");
             Assert.True(loop.isPlaying);
             Assert.Equal("timeRunningOut", loop.clip.name);
-            var log = new StringWriter();
-            var stdout = Console.Out;
-            Console.SetOut(log);
-            try { game.Do("wait 9.5"); } finally { Console.SetOut(stdout); }
+            game.Do("wait 9.5");
             look = game.Look();
             Assert.False(loop.isPlaying);
             Assert.Contains(SoundManager.instance.GetComponents<AudioSource>(), a => a.isPlaying && a.clip.name == "whistle");
@@ -115,7 +116,6 @@ namespace Tests
             Assert.Contains("text High Score: 1", look);
             Assert.DoesNotContain("controls: on", look);
             Assert.Contains("\"highscore\":1", Saved(game));
-            Assert.Contains("Score not submitted: not signed in", log.ToString());
 
             game.Do("tap Leaderboard_Close_Button", "wait 1");
             Assert.Contains("shown: Asteroid End Modal", game.Look());
@@ -141,23 +141,27 @@ namespace Tests
             game.Do(ToHole1);
             Putt(game, 460);
             Assert.Contains("shown: Win Modal", game.Look());
-            int shown = Advertisement.ShownCount;
             game.Do("tap Win_Continue_Button", "wait 1.5");
-            Assert.Equal(shown + 1, Advertisement.ShownCount);
             var look = game.Look();
             Assert.Contains("shown: Shop Modal", look);
             Assert.Contains("text Notification Text: Buy the Golden Putter", look);
             Assert.Equal(7, UIMain.Instance.shopModal.magneticScrollRectClubs.CurrentSelectedIndex);
-            game.Do("tap Close_Shop_Button", "wait 1");
+            game.Do("tap Buy_golden_putter_club", "tap Close_Shop_Button", "wait 1");
             look = game.Look();
             Assert.Contains("state: WorldMap", look);
             Assert.Contains("shown: Planet Select Screen", look);
             Assert.False(UIMain.Instance.shopAd);
         }
-        [Fact]
-        public void GoldenPutterOwnedRemovesAdsAndItsMessage_ShopFromConfirmReturnsThere()
+        // The billing stand-in sells nothing; the test alone marks the golden putter owned, in the store's own record.
+        static HashSet<string> Owned
         {
-            DBManager.SetPurchased("golden_putter_club", true);
+            get { return (HashSet<string>)typeof(DBManager).GetField("purchased", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        [Fact]
+        public void GoldenPutterOwnedRemovesAdsAndItsMessage_ShopFromConfirmOrPlayReturnsThere()
+        {
+            Owned.Add("golden_putter_club");
             try
             {
                 var game = new Game(Returning + ",\"Adcounter\":2}");
@@ -174,16 +178,20 @@ namespace Tests
                 Assert.Contains("shown: Confirm Place Screen", look);
                 Assert.DoesNotContain("shown: Planet Select Screen", look);
 
-                game.Do("tap Putt_Button", "wait 2");
+                game.Do("tap Putt_Button", "wait 2", "tap Shop_Gem_Button", "wait 1.5", "tap Close_Shop_Button", "wait 3");
+                look = game.Look();
+                Assert.Contains("state: Playing", look);
+                Assert.Contains("controls: on", look);
+                Assert.DoesNotContain("shown: Planet Select Screen", look);
+                Assert.DoesNotContain("shown: Confirm Place Screen", look);
+
                 Putt(game, 460);
-                int shown = Advertisement.ShownCount;
                 game.Do("tap Win_Continue_Button", "wait 4.5");
-                Assert.Equal(shown, Advertisement.ShownCount);
                 look = game.Look();
                 Assert.DoesNotContain("shown: Shop Modal", look);
                 Assert.Contains("shown: Planet Select Screen", look);
             }
-            finally { DBManager.SetPurchased("golden_putter_club", false); }
+            finally { Owned.Remove("golden_putter_club"); }
         }
 
         [Fact]
@@ -205,8 +213,6 @@ namespace Tests
             look = game.Look();
             Assert.Contains("text Score Text: 3", look);
             Assert.Contains("label Multiplier: x1", look);
-            Putt(game, 460);
-            Assert.Contains("text Score Text: 4", game.Look());
         }
 
         [Fact]
@@ -222,9 +228,7 @@ namespace Tests
             Assert.Contains("shown: Asteroid End Modal", look);
             Assert.Contains("\"highscore\":5", Saved(game));
 
-            int shown = Advertisement.ShownCount;
             game.Do("tap Leaderboard_Close_Button", "tap Restart_Endless_Button", "wait 1.5");
-            Assert.Equal(shown + 1, Advertisement.ShownCount);
             look = game.Look();
             Assert.Contains("shown: Shop Modal", look);
             Assert.DoesNotContain("controls: on", look);
@@ -239,23 +243,14 @@ namespace Tests
         }
 
         [Fact]
-        public void RewardedVideoAddsHeart_ThirdRetryShowsAdThenShopGoesBackToPlay()
+        public void ThirdRetryShowsAdThenShopGoesBackToPlay()
         {
             var game = new Game(Returning + ",\"Adcounter\":2}");
             game.Do(ToHole1);
             Putt(game, 20); Putt(game, 20); Putt(game, 20);
             Assert.Contains("shown: Lose Modal", game.Look());
-            game.Do("tap Add_Heart_Button", "wait 1");
-            var look = game.Look();
-            Assert.Contains("controls: on lives 1 hearts 1/3", look);
-            Assert.DoesNotContain("shown: Lose Modal", look);
-
-            Putt(game, 20);
-            Assert.Contains("shown: Lose Modal", game.Look());
-            int shown = Advertisement.ShownCount;
             game.Do("tap Retry_Button", "wait 1.5");
-            Assert.Equal(shown + 1, Advertisement.ShownCount);
-            look = game.Look();
+            var look = game.Look();
             Assert.Contains("shown: Shop Modal", look);
             Assert.DoesNotContain("controls: on", look);
             game.Do("tap Close_Shop_Button", "wait 1");

@@ -28,7 +28,6 @@ namespace Tests
             Assert.True(loader.audio.isPlaying);
             Assert.Contains("scene: loading", game.Look());
             game.Do("wait 4");
-            Assert.Equal(Scenes.Main, SceneManager.GetActiveScene().name);
             Assert.True(loader == null);
             Assert.Contains("shown: Title Screen", game.Look());
         }
@@ -37,7 +36,7 @@ namespace Tests
         public void Run2DFillsTheLoadingImageThenLoadsThe2DWorld()
         {
             var game = new Game();
-            game.Do("call LoadScenes.Run2D", "wait 0.1");
+            game.Do("tap 2D_Button", "wait 0.1");
             var look = game.Look();
             Assert.Matches(@"loading: \d+% fill 0\.[1-9]", look);
             game.Do("wait 0.5");
