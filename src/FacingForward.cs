@@ -43,6 +43,7 @@ public class FacingForward : MonoBehaviour
     private void OnDisable()
     {
         facing = false;
+        CancelInvoke("ChangedFacing");
     }
 
     private void ChangedFacing()

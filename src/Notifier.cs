@@ -218,6 +218,10 @@ public class Notifier : MonoBehaviour, ITweenInOut
         pocketWatchCharacter.sprite = characterProfiles[character].characterImages[Random.Range(0, characterProfiles[character].characterImages.Length)];
         notificationText.text = textToSay;
 
+        if (tweenInRoutine != null)
+        {
+            StopCoroutine(tweenInRoutine);
+        }
         CancelTweens();
 
         gameObject.AlphaIn();

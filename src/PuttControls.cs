@@ -142,6 +142,7 @@ public class PuttControls : MonoBehaviour
     [Tooltip(
         "Stroke count where the ball was hit last and etc")]
     public float physicCutter;
+    float hitTime;
     public int seconds;
     public float distance;
     public float multiDistance;
@@ -325,7 +326,7 @@ public class PuttControls : MonoBehaviour
     public void PlayClubSwooshSound()
     {
         sfx.sfx[6].volume = SoundManager.instance.maxEffectsVolume;
-        sfx.sfx[6].volume = 0.8f;
+        sfx.sfx[6].volume *= 0.8f;
         sfx.sfx[6].clip = SwingSFX;
         sfx.sfx[6].Play();
     }
@@ -350,7 +351,7 @@ public class PuttControls : MonoBehaviour
 
     IEnumerator PlayHeartBeat(bool tweening)
     {
-        while (tweening)
+        while (tweening && Lives == 2)
         {
             sfx.sfx[10].clip = HeartBeatSFX;
             sfx.sfx[10].Play();
@@ -367,9 +368,11 @@ public class PuttControls : MonoBehaviour
 
     public void SetPhyMat()
     {
-        float _cutterControll = Time.time * physicCutter;
+        float _cutterControll = (Time.time - hitTime) * physicCutter;
         DynamicFriction = _cutterControll;
         StaticFriction = _cutterControll;
+        FastBall.dynamicFriction = DynamicFriction;
+        FastBall.staticFriction = StaticFriction;
     }
 
     public void SetPhyMatBack()
@@ -578,6 +581,7 @@ public class PuttControls : MonoBehaviour
                 strokeCout++;
                 
                 afterHit = true;
+                hitTime = Time.time;
                 if (isPutterVisible == false)
                 {
                     ArrowMat.color = Color.green;
@@ -719,9 +723,9 @@ public class PuttControls : MonoBehaviour
             }
 
             if ((Input.GetTouch(0).phase == TouchPhase.Began && SetControlls && !cancelled &&
-                 !EventSystem.current.IsPointerOverGameObject())
+                 !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                 || (Input.GetTouch(0).phase == TouchPhase.Moved && SetControlls && !cancelled &&
-                    !EventSystem.current.IsPointerOverGameObject()))
+                    !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)))
             {
                 _ray = contentCam.ScreenPointToRay(Input.GetTouch(0).position);
 
@@ -771,7 +775,7 @@ public class PuttControls : MonoBehaviour
                             }
                             else//swipeControlls Enabled
                             {
-                                var currentTouch = Input.GetTouch(0).position.normalized;
+                                var currentTouch = new Vector2(Input.GetTouch(0).position.x / Screen.width, Input.GetTouch(0).position.y / Screen.height);
                                 var deltaTouch = currentTouch - lastTouchPosition;
                                 deltaTouch = deltaTouch;
                                 speed = deltaTouch.magnitude / Time.deltaTime;

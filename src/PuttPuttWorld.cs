@@ -284,7 +284,7 @@ public class PuttPuttWorld : MonoBehaviour
         if (CurrentPlayersData.HeartClubInfo.startedTimer == false && CurrentPlayersData.HeartClubInfo.heartClubState == HeartClub.ClubState.equiped)
         {
             CurrentPlayersData.HeartClubInfo.heartClubState = HeartClub.ClubState.locked;
-            CurrentPlayersData.HeartClubInfo.TimeStarted = System.DateTime.Now.Date;
+            CurrentPlayersData.HeartClubInfo.TimeStarted = System.DateTime.Now;
             CurrentPlayersData.HeartClubInfo.TimeEnded = CurrentPlayersData.HeartClubInfo.TimeStarted.AddHours(6);
             CurrentPlayersData.HeartClubInfo.startedTimer = true;
         }
@@ -306,10 +306,13 @@ public class PuttPuttWorld : MonoBehaviour
     {
         if (CurrentPlayersData.HeartClubInfo.startedTimer && CurrentPlayersData.HeartClubInfo.heartClubState == HeartClub.ClubState.locked)
         {
-            CurrentPlayersData.HeartClubInfo.TimeLeft = CurrentPlayersData.HeartClubInfo.TimeStarted.Subtract(CurrentPlayersData.HeartClubInfo.TimeEnded);
+            CurrentPlayersData.HeartClubInfo.TimeLeft = CurrentPlayersData.HeartClubInfo.TimeEnded.Subtract(System.DateTime.Now);
 
-            CurrentPlayersData.HeartClubInfo.heartClubState = HeartClub.ClubState.unlocked;
-            CurrentPlayersData.HeartClubInfo.startedTimer = false;
+            if (CurrentPlayersData.HeartClubInfo.TimeLeft <= TimeSpan.Zero)
+            {
+                CurrentPlayersData.HeartClubInfo.heartClubState = HeartClub.ClubState.unlocked;
+                CurrentPlayersData.HeartClubInfo.startedTimer = false;
+            }
         }
     }
     #endregion
@@ -710,7 +713,7 @@ public class PuttPuttWorld : MonoBehaviour
     {
         for (int Nplanet = 0; Nplanet < CurrentPlayersData.planetNotifiCheck.Length; Nplanet++)
         {
-            for (int i = 1; i < CurrentPlayersData.planetNotifiCheck[Nplanet].amountToCheck.Length; i++)
+            for (int i = 0; i < CurrentPlayersData.planetNotifiCheck[Nplanet].amountToCheck.Length; i++)
             {
                 if (CurrentStarCount[Nplanet] == CurrentPlayersData.planetNotifiCheck[Nplanet].amountToCheck[i] && CurrentPlayersData.planetNotifiCheck[Nplanet].planetNotifiCheck[i] == false)
                 {

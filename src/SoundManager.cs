@@ -110,6 +110,7 @@ public class SoundManager : MonoBehaviour
         {
             effectsAudio[i] = gameObject.AddComponent<AudioSource>();
         }
+        efxSource = gameObject.AddComponent<AudioSource>();
     }
 
     /// <summary>

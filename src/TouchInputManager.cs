@@ -75,8 +75,8 @@ public class TouchInputManager : MonoBehaviour
     {
 
         if (PuttPuttWorld.Instance.CurrentState != PuttPuttWorld.GameState.Playing
-        || PuttPuttWorld.Instance.CurrentState != PuttPuttWorld.GameState.Setup
-        || PuttPuttWorld.Instance.CurrentState != PuttPuttWorld.GameState.AsteroidMap)
+        && PuttPuttWorld.Instance.CurrentState != PuttPuttWorld.GameState.Setup
+        && PuttPuttWorld.Instance.CurrentState != PuttPuttWorld.GameState.AsteroidMap)
         {
 
             if (Input.touchCount == 2)
@@ -194,7 +194,7 @@ public class TouchInputManager : MonoBehaviour
 
                                 }
                             }
-                            else
+                            else if (lp.y < fp.y)
                             {   //Down swipe
                                 Debug.Log("Down Swipe");
                                 if (SwipedDown != null)

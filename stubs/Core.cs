@@ -270,11 +270,13 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         internal List<Coroutine> coroutines = new List<Coroutine>();
+        internal List<KeyValuePair<string, Engine.Timer>> invokes = new List<KeyValuePair<string, Engine.Timer>>();
 
         internal void ResetState()
         {
             awoken = false; started = false; enableCalled = false;
             coroutines = new List<Coroutine>();
+            invokes = new List<KeyValuePair<string, Engine.Timer>>();
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -294,10 +296,14 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Later(time, () =>
+            invokes.Add(new KeyValuePair<string, Engine.Timer>(methodName, Engine.Later(time, () =>
             {
                 if (!destroyed) Engine.Call(this, methodName, true);
-            });
+            })));
+        }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (var i in invokes) if (i.Key == methodName) i.Value.action = () => { };
         }
     }
 

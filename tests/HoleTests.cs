@@ -279,7 +279,7 @@ namespace Tests
             g.Do("tap Settings_Button", "wait 2", "slide Effects_Slider 0.4");
             for (int i = 0; i < 5; i++) g.Do("call SoundManager.PlayButtonSelect");
             var fx = SoundManager.instance.GetComponents<AudioSource>();
-            Assert.True(fx.Length == 4 && fx.All(a => a.isPlaying && a.volume == 0.4f && a.clip.name == "buttonSelect"));   // the fifth finds none free
+            Assert.True(fx.Length == 5 && fx.Take(4).All(a => a.isPlaying && a.volume == 0.4f && a.clip.name == "buttonSelect") && !fx[4].isPlaying);   // the fifth finds none free; the last source is RandomizeSfx's
         }
 
         [Fact]
