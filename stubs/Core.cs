@@ -270,13 +270,11 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         internal List<Coroutine> coroutines = new List<Coroutine>();
-        internal List<KeyValuePair<string, Engine.Timer>> invokes = new List<KeyValuePair<string, Engine.Timer>>();
 
         internal void ResetState()
         {
             awoken = false; started = false; enableCalled = false;
             coroutines = new List<Coroutine>();
-            invokes = new List<KeyValuePair<string, Engine.Timer>>();
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -296,15 +294,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            invokes.Add(new KeyValuePair<string, Engine.Timer>(methodName, Engine.Later(time, () =>
+            Engine.Later(time, () =>
             {
                 if (!destroyed) Engine.Call(this, methodName, true);
-            })));
+            }, this, methodName);
         }
-        public void CancelInvoke(string methodName)
-        {
-            foreach (var i in invokes) if (i.Key == methodName) i.Value.action = () => { };
-        }
+        public void CancelInvoke(string methodName) { Engine.CancelLater(this, methodName); }
     }
 
     /// <summary>The engine's part: registry of scene objects, lifecycle calls and the frame loop.</summary>
@@ -317,7 +312,7 @@ namespace UnityEngine
         static int dormantDepth;
         static float fixedAccumulator;
 
-        internal class Timer { public float at; public Action action; }
+        internal class Timer { public float at; public Action action; public object owner; public string name; }
         static readonly List<Timer> timers = new List<Timer>();
 
         /// <summary>Objects made inside this scope wait, like a scene being loaded, until Awaken.</summary>
@@ -450,12 +445,14 @@ namespace UnityEngine
             }
         }
 
-        internal static Timer Later(float seconds, Action action)
+        internal static Timer Later(float seconds, Action action, object owner = null, string name = null)
         {
-            var t = new Timer { at = Time.time + seconds, action = action };
+            var t = new Timer { at = Time.time + seconds, action = action, owner = owner, name = name };
             timers.Add(t);
             return t;
         }
+
+        internal static void CancelLater(object owner, string name) { timers.RemoveAll(t => t.owner == owner && t.name == name); }
 
         internal static void Advance(Coroutine co)
         {
@@ -512,8 +509,7 @@ namespace UnityEngine
                     if (!co.done && !(co.waitFor is WaitForEndOfFrame) && Ready(co)) Advance(co);
             foreach (var t in timers.Where(t => t.at <= Time.time + 1e-5f).OrderBy(t => t.at).ToList())
             {
-                timers.Remove(t);
-                t.action();
+                if (timers.Remove(t)) t.action();   // one that ran before may have cancelled it
             }
             animators.RemoveAll(a => a.destroyed);
             foreach (var a in animators.ToArray()) a.Play(dt);
