@@ -6,11 +6,11 @@ using CustomExtensions;
 public class ConfirmScreenTween : MonoBehaviour, ITweenInOut {
     public GameObject buttonBar;
     public GameObject[] buttons;
-    private CanvasGroup canvas;
+    private CanvasGroup canvasGroup;
     public bool isComingFromPlanet = false;
 
     private void Awake ( ) {
-        canvas = gameObject.GetComponent<CanvasGroup>();
+        canvasGroup = gameObject.GetComponent<CanvasGroup>();
     }
 
     /// <summary>
@@ -18,7 +18,7 @@ public class ConfirmScreenTween : MonoBehaviour, ITweenInOut {
     /// </summary>
     private void OnEnable ( ) {
         SetScaleBack();
-        canvas.alpha = 0;
+        canvasGroup.alpha = 0;
     }
 
     public void TweenIn ( ) {
@@ -35,7 +35,7 @@ public class ConfirmScreenTween : MonoBehaviour, ITweenInOut {
     IEnumerator TweenInRoutine ( ) {
         // Taps are blocked until every button has bounced in, 2.3s from a planet or 0.4s
         // otherwise.
-        canvas.interactable = false;
+        canvasGroup.interactable = false;
 
         if(isComingFromPlanet) {
             yield return new WaitForSeconds(2f);
@@ -43,21 +43,21 @@ public class ConfirmScreenTween : MonoBehaviour, ITweenInOut {
             yield return new WaitForSeconds(0.1f);
         }
     
-        canvas.gameObject.AlphaIn();
+        canvasGroup.gameObject.AlphaIn();
         buttonBar.BounceIn();
         yield return new WaitForSeconds(0.3f);
         foreach(var button in buttons) {
             button.BounceIn();
         }
 
-        canvas.interactable = true;
+        canvasGroup.interactable = true;
         // Cleared so that only the first entry after a planet gets the long delay.
         isComingFromPlanet = false;
     }
 
     IEnumerator TweenOutRoutine ( ) {
-        canvas.interactable = false;
-        canvas.gameObject.AlphaOut();
+        canvasGroup.interactable = false;
+        canvasGroup.gameObject.AlphaOut();
         buttonBar.BounceOut();
         // Deactivation waits for the 0.3s fade and bounce to play out.
         yield return new WaitForSeconds(0.3f);

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class JewelManager : MonoBehaviour {
 
-    Bounds theB;
+    Bounds meshBounds;
     public Transform start;
     public Transform end;
     public MeshFilter course;
@@ -60,12 +60,12 @@ public class JewelManager : MonoBehaviour {
 
         Debug.Log(boxColl.bounds.min.x.ToString() + " min x" + boxColl.bounds.max.x.ToString() + " max x" + boxColl.bounds.min.z.ToString() + " min z" + boxColl.bounds.max.z.ToString() + " min z");
 
-        theB = theMesh.bounds;
+        meshBounds = theMesh.bounds;
         // The box collider is resized to the mesh bounds before its world bounds are read below.
-        boxColl.center = theB.center;
-        boxColl.size = theB.size;
+        boxColl.center = meshBounds.center;
+        boxColl.size = meshBounds.size;
 
-        float z = theB.min.z * 2;
+        float z = meshBounds.min.z * 2;
 
 
         // For example, min.z -5 with scale 2 gives boundsize 20 and cut 5, so four z bands of 5

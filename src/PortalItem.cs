@@ -14,9 +14,9 @@ public class PortalItem : MonoBehaviour {
 	{
 			particle.SetActive(true);
 			OtherPortal.enabled = false;
-			float velocity = Coll.attachedRigidbody.velocity.magnitude;
+			float speed = Coll.attachedRigidbody.velocity.magnitude;
 			Coll.attachedRigidbody.position = OtherPortal.transform.position;
-			Coll.attachedRigidbody.velocity = OtherPortal.transform.forward * velocity;
+			Coll.attachedRigidbody.velocity = OtherPortal.transform.forward * speed;
 			audio.clip = SoundManager.instance.portal;
 			audio.Play ();
 	}

@@ -262,7 +262,7 @@ public class UIMain : MonoBehaviour
         if(!PuttPuttWorld.Instance.isRunningTut)
             planetSelectScreen.TweenOut();
 
-        int solarSystem = UniverseData.Instance.CurrentPlanet;
+        int planet = UniverseData.Instance.CurrentPlanet;
 
         // Endless mode overrides the planet choice.
         if (PuttPuttWorld.Instance.inEndlessMode)
@@ -271,7 +271,7 @@ public class UIMain : MonoBehaviour
         }
         else
         {
-            switch (solarSystem)
+            switch (planet)
             {
                 case (int)PuttballUniverse.Planets.Earth:
                 // Shares Earth's branch, so any planet not listed gets the putt-putt music.
