@@ -274,7 +274,7 @@ void Awake()
 
 						PuttPuttWorld.Instance.worldRotater.TurnOffStarCount ();
 
-            if(PuttPuttWorld.Instance.GetCurrenPlanetState() != 2) {
+            if(PuttPuttWorld.Instance.GetCurrenPlanetState() != (int)PuttPuttWorld.PlayerDataObject.PlanetStates.readyToUnlock) {
                 PuttPuttWorld.Instance.SaveCurrentPlayedPlanet();
                 RunRocketEffect();
                 PuttPuttWorld.Instance.worldRotater.Setup();

@@ -191,21 +191,20 @@ public class PuttControls : MonoBehaviour
         ArrowBallPointer.active = false;
         GolfSphere = GolfCollider.GetComponent<SphereCollider>();
 
-        var b = GolfCollider.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < b.Length; i++)
+        var colliderChildren = GolfCollider.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < colliderChildren.Length; i++)
         {
-            if (b[i].name == "New Sprite")
+            if (colliderChildren[i].name == "New Sprite")
             {
-                SelectionSprite = b[i].gameObject;
+                SelectionSprite = colliderChildren[i].gameObject;
             }
         }
         
-        var t = EmojiBall.transform.GetComponentsInChildren<Transform>();
-        ScoreLocation = t[4].gameObject;
+        var ballChildren = EmojiBall.transform.GetComponentsInChildren<Transform>();
+        ScoreLocation = ballChildren[4].gameObject;
         
         
         SetPhyMatBack();
-        var h = HeartManager.GetComponentsInChildren<Transform>();
         
         SubtractHeartEvent += SubtractHeart;
         CheckHeartEvent += CheckHearts;
@@ -218,16 +217,15 @@ public class PuttControls : MonoBehaviour
         if (Nohearts == false)
         {
             HeartManager.gameObject.SetActive(true);
-            var planet = UniverseData.Instance.CurrentPlanet;
-            var holes = UniverseData.Instance.CurrentHole;
-            var cList = UniverseData.Instance.PlanetsInfo[0].data.holeData[holes].holeManager.Strokes;
-            Lives = cList;
+            var hole = UniverseData.Instance.CurrentHole;
+            var strokes = UniverseData.Instance.PlanetsInfo[0].data.holeData[hole].holeManager.Strokes;
+            Lives = strokes;
 
             for (int i = 0; i < hearts.Length; i++)
             {
                 hearts[i].gameObject.SetActive(false);
             }
-            for (int i = 0; i < cList; i++)
+            for (int i = 0; i < strokes; i++)
             {
                 hearts[i].gameObject.SetActive(true);
                 hearts[i].GetComponent<SpriteRenderer>().color = FilledHeart;
@@ -245,7 +243,6 @@ public class PuttControls : MonoBehaviour
     {
         if (Nohearts == false)
         {
-            var a = Lives;
             Lives--;
             hearts[Lives].GetComponent<SpriteRenderer>().color = EmptyHeart;
             Debug.Log(Lives);
@@ -379,7 +376,6 @@ public class PuttControls : MonoBehaviour
     {
         DynamicFriction = 0f;
         StaticFriction = 0f;
-        Bounciness = Bounciness;
         FastBall.dynamicFriction = DynamicFriction;
         FastBall.staticFriction = StaticFriction;
     }
@@ -564,10 +560,8 @@ public class PuttControls : MonoBehaviour
                 SetControlls = false;
                 
                 distance = Vector3.Distance(Joint1.transform.position, EmojiBall.transform.position);
-                var ray = (Joint1.transform.position - EmojiBall.transform.position).normalized;
 
                 golfBallRigi.transform.LookAt(Joint1.transform);
-                Vector3 dir = GolfCollider.gameObject.transform.worldToLocalMatrix.MultiplyVector(GolfCollider.gameObject.transform.forward);
                 
                 Power = RealPower*multi;
                 golfBallRigi.AddForce(GolfCollider.transform.forward * Power, ForceMode.Impulse);
@@ -575,7 +569,6 @@ public class PuttControls : MonoBehaviour
                 Joint2.transform.localPosition = Vector3.zero;
 
                 cloud.gameObject.transform.position = golfBallRigi.transform.position;
-                var a = cloud.main;
                 
                 cloud.Play();
                 strokeCout++;
@@ -757,7 +750,7 @@ public class PuttControls : MonoBehaviour
                             
                         }
 
-                        var power1 = Power;
+                        var previousPower = Power;
                         
                         
                         
@@ -777,7 +770,6 @@ public class PuttControls : MonoBehaviour
                             {
                                 var currentTouch = new Vector2(Input.GetTouch(0).position.x / Screen.width, Input.GetTouch(0).position.y / Screen.height);
                                 var deltaTouch = currentTouch - lastTouchPosition;
-                                deltaTouch = deltaTouch;
                                 speed = deltaTouch.magnitude / Time.deltaTime;
                                 speed = speed * 0.16f;
                                 lastTouchPosition = currentTouch;
@@ -787,7 +779,7 @@ public class PuttControls : MonoBehaviour
                             }
                
                         
-                        if (power1 > 0.0f && power1 < 0.25f)
+                        if (previousPower > 0.0f && previousPower < 0.25f)
                         {
                             if (isPutterVisible == false)
                             {
@@ -812,7 +804,7 @@ public class PuttControls : MonoBehaviour
                             
                         }
 
-                        if (power1 > 0.25 && power1 < 0.50f)
+                        if (previousPower > 0.25 && previousPower < 0.50f)
                         {
                             if (isPutterVisible == false)
                             {
@@ -837,7 +829,7 @@ public class PuttControls : MonoBehaviour
                             
                         }
 
-                        if (power1 > 0.50f && power1 < 0.75f)
+                        if (previousPower > 0.50f && previousPower < 0.75f)
                         {
                             if (isPutterVisible == false)
                             {
@@ -863,7 +855,7 @@ public class PuttControls : MonoBehaviour
                         }
                         
 
-                        if (power1 > 0.75f)
+                        if (previousPower > 0.75f)
                         {
                             if (isPutterVisible == false)
                             {

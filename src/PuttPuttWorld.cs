@@ -324,9 +324,7 @@ public class PuttPuttWorld : MonoBehaviour
 
     public int StarLockCount(int planet)
     {
-        int starcount = CurrentPlayersData.totalStars - SolarSystem[0].Planets[planet].StarsToUnlock;
-        starcount = Mathf.Abs(starcount);
-        return starcount;
+        return Mathf.Abs(CurrentPlayersData.totalStars - SolarSystem[0].Planets[planet].StarsToUnlock);
     }
 
     public int SliderMaxValue()
@@ -566,18 +564,18 @@ public class PuttPuttWorld : MonoBehaviour
         }
         if (CurrentState == GameState.GalaxyMap)
         {
-            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == 0) //player needs to get stars for this planet
+            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == (int)PlayerDataObject.PlanetStates.Locked) //player needs to get stars for this planet
             {
                 playButton.interactable = false;
 
                 playButtonText.text = "locked";
             }
-            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == 1) //player is abvle to play the planet without unlocking
+            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == (int)PlayerDataObject.PlanetStates.Unlocked) //player is abvle to play the planet without unlocking
             {
                 playButton.interactable = true;
                 playButtonText.text = "planet";
             }
-            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == 2) //player needs to unlock teh planet
+            if (CurrenPlanetState(UniverseData.Instance.CurrentPlanet) == (int)PlayerDataObject.PlanetStates.readyToUnlock) //player needs to unlock teh planet
             {
                 playButton.interactable = true;
                 playButtonText.text = "unlock";
@@ -677,14 +675,12 @@ public class PuttPuttWorld : MonoBehaviour
 
     public int GetCurrenPlanetState()
     {
-        int planetstate = (int)CurrentPlayersData.planetState[UniverseData.Instance.CurrentPlanet];
-        return planetstate;
+        return (int)CurrentPlayersData.planetState[UniverseData.Instance.CurrentPlanet];
     }
 
     public int CurrenPlanetState(int planet)
     {
-        int planetstate = (int)CurrentPlayersData.planetState[planet];
-        return planetstate;
+        return (int)CurrentPlayersData.planetState[planet];
     }
 
     public int PlanetStarTotal(int planet)
@@ -700,7 +696,7 @@ public class PuttPuttWorld : MonoBehaviour
         }
         if (SolarSystem[SolarSystemNumber].Planets[planet].StarsToUnlock <= CurrentPlayersData.totalStars)
         {
-            if ((int)CurrentPlayersData.planetState[planet] == (int)PlayerDataObject.PlanetStates.Locked)
+            if (CurrentPlayersData.planetState[planet] == PlayerDataObject.PlanetStates.Locked)
             {
                 CurrentPlayersData.planetState[planet] = PlayerDataObject.PlanetStates.readyToUnlock;
             }
@@ -916,7 +912,7 @@ public class PuttPuttWorld : MonoBehaviour
         yield return new WaitForSeconds(.1f);
 
         Debug.Log("Loaded Planet");
-        Instantiate(SolarSystem[SolarSystemNumber].Planets[CurrentPlayersData.PlanetPlayed].PlanetObj, UniverseData.Instance.gameObject.gameObject.transform);
+        Instantiate(SolarSystem[SolarSystemNumber].Planets[CurrentPlayersData.PlanetPlayed].PlanetObj, UniverseData.Instance.gameObject.transform);
         yield return new WaitForSeconds(.1f);
 
         yield return new WaitForSeconds(.2f);
@@ -948,7 +944,7 @@ public class PuttPuttWorld : MonoBehaviour
         yield return new WaitForSeconds(.1f);
 
         Debug.Log("Loaded Planet");
-        Instantiate(SolarSystem[SolarSystemNumber].Planets[PlanetNumber].PlanetObj, UniverseData.Instance.gameObject.gameObject.transform);
+        Instantiate(SolarSystem[SolarSystemNumber].Planets[PlanetNumber].PlanetObj, UniverseData.Instance.gameObject.transform);
         yield return new WaitForSeconds(.1f);
 
         UnityAR2D.CheckDevice();
