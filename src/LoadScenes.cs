@@ -68,10 +68,6 @@ public class LoadScenes : MonoBehaviour
         while (async.progress <= 0.89f)
         {
 
-            float progress = Mathf.Clamp01(async.progress / 0.9f);
-
-            float percent = progress * 100f;
-
             // Polls only every 4 s, so switching can lag up to 4 s behind loading.
             yield return new WaitForSeconds(4.0f);
 

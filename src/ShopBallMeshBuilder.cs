@@ -16,8 +16,7 @@ public class ShopBallMeshBuilder : MonoBehaviour {
 
     void Start()
     {
-        GameObject gameObject = shop.GetBallDataByString(item.productId).StorePreview;
-        Instantiate(gameObject, objectParent, false);
+        Instantiate(shop.GetBallDataByString(item.productId).StorePreview, objectParent, false);
     }
 
     public void AddBall(bool toggle) {

@@ -16,8 +16,7 @@ public class ShopClubMeshBuilder : MonoBehaviour {
 
     void Start()
     {
-       GameObject gameObject  = shop.GetClubByString(item.productId).StorePreview;
-        Instantiate(gameObject, objectParent, false);
+        Instantiate(shop.GetClubByString(item.productId).StorePreview, objectParent, false);
 
     }
 

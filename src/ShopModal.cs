@@ -86,7 +86,6 @@ public class ShopModal : Modal {
     void MoveToSelected() {
         if (!UIMain.Instance.shopAd)
         {
-            PuttPuttWorld.PlayerDataObject currentPlayer = PuttPuttWorld.Instance.CurrentPlayersData;
             string club = PuttPuttWorld.Instance.CurrentPlayersData.CurrentClub;
             string ball = PuttPuttWorld.Instance.CurrentPlayersData.CurrentBall;
 						Debug.Log (club + " + " + ball);
@@ -98,7 +97,6 @@ public class ShopModal : Modal {
         }
         else
         {
-            PuttPuttWorld.PlayerDataObject currentPlayer = PuttPuttWorld.Instance.CurrentPlayersData;
             string club = "golden_putter_club";
             string ball = PuttPuttWorld.Instance.CurrentPlayersData.CurrentBall;
 						Debug.Log (club + " + " + ball);

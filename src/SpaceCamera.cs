@@ -83,8 +83,7 @@ public class SpaceCamera : MonoBehaviour
     public void PinchZooming(float distance)
     {
         // Pinch delta is inverted and scaled, e.g. 200 becomes -0.2 units.
-        float f = distance * -.001f;
-        desiredDistance += f;
+        desiredDistance += distance * -.001f;
  
     }
     public void Init(){

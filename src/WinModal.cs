@@ -12,9 +12,4 @@ public class WinModal : Modal
         Close();
         AdsInit.Instance.ShowInterstitial();
     }
-
-    public override void Update()
-    {
-        base.Update();
-    }
 }

@@ -18,8 +18,7 @@ namespace CustomExtensions
             Vector3 from_vec3 = new Vector3(0.6f, 0.4f, 0.7f);
             // Always restarts from the squashed (0.6, 0.4, 0.7). The elastic ease settles at (1,
             // 1, 1). setScale(2.0f) goes to the ease, not the final size.
-            var lt = LeanTween.scale(gameObject, vec3, BounceInTime).setEase(LeanTweenType.easeOutElastic).setScale(2.0f).setFrom(from_vec3);
-            return lt;
+            return LeanTween.scale(gameObject, vec3, BounceInTime).setEase(LeanTweenType.easeOutElastic).setScale(2.0f).setFrom(from_vec3);
         }
 
         public static LTDescr BounceOut(this GameObject gameObject)
@@ -27,8 +26,7 @@ namespace CustomExtensions
             Vector3 vec3 = new Vector3(0.7f, 0.7f, 1f);
             Vector3 from_vec3 = new Vector3(1f, 1f, 1f);
             // Ends at (0.7, 0.7, 1); the object shrinks but stays visible.
-            var lt = LeanTween.scale(gameObject, vec3, 0.4f).setEase(LeanTweenType.easeOutCirc).setFrom(from_vec3);
-            return lt;
+            return LeanTween.scale(gameObject, vec3, 0.4f).setEase(LeanTweenType.easeOutCirc).setFrom(from_vec3);
         }
 
         public static LTDescr SlideInUp(this GameObject gameObject)
@@ -36,14 +34,12 @@ namespace CustomExtensions
             RectTransform rect = gameObject.GetComponent<RectTransform>();
             // The RectTransform overload animates the anchored Y to 0. SlideOutDown uses the
             // GameObject overload, which moves the transform position instead.
-            var lt = LeanTween.moveY(rect, 0.0f, 0.3f).setEase(LeanTweenType.easeOutCubic);
-            return lt;
+            return LeanTween.moveY(rect, 0.0f, 0.3f).setEase(LeanTweenType.easeOutCubic);
         }
 
         public static LTDescr SlideOutDown(this GameObject gameObject)
         {
-            var lt = LeanTween.moveY(gameObject, -50.0f, 0.3f);
-            return lt;
+            return LeanTween.moveY(gameObject, -50.0f, 0.3f);
         }
 
         /// <summary>
@@ -51,44 +47,38 @@ namespace CustomExtensions
         /// </summary>
         public static LTDescr SlideInRight(this GameObject gameObject, RectTransform obj)
         {
-            var lt = LeanTween.move(gameObject, obj.position, 0.3f).setEase(LeanTweenType.easeInOutCirc);
-            return lt;
+            return LeanTween.move(gameObject, obj.position, 0.3f).setEase(LeanTweenType.easeInOutCirc);
         }
 
         public static LTDescr SlideOutLeft(this GameObject gameObject, RectTransform obj)
         {
-            var lt = LeanTween.move(gameObject, obj.position, 0.3f).setEase(LeanTweenType.easeInOutCirc);
-            return lt;
+            return LeanTween.move(gameObject, obj.position, 0.3f).setEase(LeanTweenType.easeInOutCirc);
         }
 
         public static LTDescr AlphaTextIn(this GameObject gameOject)
         {
             RectTransform rect = gameOject.GetComponent<RectTransform>();
             // Needs a Text on the same object for the fade to show.
-            var lt = LeanTween.alphaText(rect, 1f, 0.3f);
-            return lt;
+            return LeanTween.alphaText(rect, 1f, 0.3f);
         }
 
         public static LTDescr AlphaTextOut(this GameObject gameOject)
         {
             RectTransform rect = gameOject.GetComponent<RectTransform>();
-            var lt = LeanTween.alphaText(rect, 0.0f, 0.3f);
-            return lt;
+            return LeanTween.alphaText(rect, 0.0f, 0.3f);
         }
 
         public static LTDescr AlphaIn(this GameObject gameObject)
         {
             CanvasGroup canvasgroup = gameObject.GetComponent < CanvasGroup> ();
             // setFrom(0) forces the start, so a partly visible group jumps to transparent first.
-            var lt = LeanTween.alphaCanvas(canvasgroup, 1f, 0.3f).setFrom(0f);
-            return lt;
+            return LeanTween.alphaCanvas(canvasgroup, 1f, 0.3f).setFrom(0f);
         }
 
         public static LTDescr AlphaOut(this GameObject gameObject)
         {
             CanvasGroup canvasgroup = gameObject.GetComponent<CanvasGroup>();
-            var lt = LeanTween.alphaCanvas(canvasgroup, 0f, 0.3f).setFrom(1f);
-            return lt;
+            return LeanTween.alphaCanvas(canvasgroup, 0f, 0.3f).setFrom(1f);
         }
 
 
