@@ -148,8 +148,8 @@ namespace GameHost
 
         static Component Live(Type type, string objectName)
         {
-            var roots = UnityEngine.Object.FindObjectsOfTypeAll(type);
-            return roots.Cast<Component>().Where(c => objectName == null || c.name.Replace(' ', '_') == objectName.Replace(' ', '_'))
+            var found = UnityEngine.Object.FindObjectsOfTypeAll(type);
+            return found.Cast<Component>().Where(c => objectName == null || c.name.Replace(' ', '_') == objectName.Replace(' ', '_'))
                 .OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
         }
 
@@ -177,7 +177,7 @@ namespace GameHost
         {
             var sb = new StringBuilder();
             var world = PuttPuttWorld.Instance;
-            if (world == null || !world)
+            if (world == null)
             {
                 var loader = Live<LoadScenes>();
                 sb.AppendLine("scene: loading");

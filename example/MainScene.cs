@@ -81,8 +81,8 @@ namespace GameHost
             var rotater = Add<WorldRotater>(Go("WorldRotater"));
             var universe = Add<UniverseData>(Go("UniverseData"));
             var solar = ScriptableObject.CreateInstance<SolarSystemData>();
-            solar.Planets = new SolarSystemData.PlanetData[4];
-            for (int i = 0; i < 4; i++)
+            solar.Planets = new SolarSystemData.PlanetData[PlanetNames.Length];
+            for (int i = 0; i < PlanetNames.Length; i++)
                 solar.Planets[i] = new SolarSystemData.PlanetData { PlanetName = PlanetNames[i], PlanetObj = BuildPlanet(i), StarsToUnlock = StarsToUnlock[i] };
             UnityEngine.Object.Instantiate(solar.Planets[0].PlanetObj, universe.transform);
             world.SolarSystem = new[] { solar };
@@ -239,9 +239,9 @@ namespace GameHost
             ar.cfb = new[] { title, video };
 
             // Galaxy view: where the planets sit and their star counts.
-            rotater.GalaxyPlanets = new Transform[4];
-            rotater.PlanetStarCounts = new TextMesh[4];
-            for (int i = 0; i < 4; i++)
+            rotater.GalaxyPlanets = new Transform[PlanetNames.Length];
+            rotater.PlanetStarCounts = new TextMesh[PlanetNames.Length];
+            for (int i = 0; i < PlanetNames.Length; i++)
             {
                 rotater.GalaxyPlanets[i] = Go("Galaxy " + PlanetNames[i], null, -60 + 10 * i, 0, 40).transform;
                 rotater.PlanetStarCounts[i] = Add<TextMesh>(Go("Star Count", rotater.GalaxyPlanets[i], 0, 1.2f, 0));

@@ -200,13 +200,13 @@ namespace Tests
         {
             var g = new Game();
             g.Do("wait 6", "tap Title_Button", "wait 4", "tap Putt_Button", "wait 1");
-            var t = PuttPuttWorld.Instance.tutorialStarter;
+            var tutorial = PuttPuttWorld.Instance.tutorialStarter;
             var look = g.Look();
             Assert.Contains("state: Playing", look);
             Assert.Contains("shown: Tutorial Panel", look);
             Assert.DoesNotContain("controls: on", look);
             var seen = new System.Collections.Generic.List<string>();
-            while (!t.TutPlayButton.activeSelf && seen.Count < 20)
+            while (!tutorial.TutPlayButton.activeSelf && seen.Count < 20)
             {
                 g.Do("tap Tutorial_Next_Button", "wait 1");
                 seen.Add(Note);
@@ -215,7 +215,7 @@ namespace Tests
             Assert.Equal("Hello! Welcome to Putting Planet!", seen[0]);
             Assert.Equal("Release to shoot", seen[2]);
             Assert.Equal(12, seen.Distinct().Count());
-            Assert.Equal(new[] { "Aim", "Shoot", "Cancel", "move1", "move2", "move3", "GloveDefault", "Hearts", "HeartsRemoved", "LoseAllHearts", "StarShot" }, t.AnimTutorial.triggers);
+            Assert.Equal(new[] { "Aim", "Shoot", "Cancel", "move1", "move2", "move3", "GloveDefault", "Hearts", "HeartsRemoved", "LoseAllHearts", "StarShot" }, tutorial.AnimTutorial.triggers);
             g.Do("tap Tutorial_Play_Button", "wait 1");
             Assert.Contains("controls: on lives 3", g.Look());
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 3: the loading scene, the title screen and the saved progress.</summary>
+    /// <summary>The loading scene, the title screen and the saved progress.</summary>
     public class StartTests
     {
         // A save as the game writes it: 100 holes, here the first two played on Earth.
