@@ -91,6 +91,7 @@ namespace GameHost
             world.Youtube = Ui("Youtube", canvas.transform, false);
             Add<CanvasGroup>(world.Youtube);
             world.YoutubePlayBack = Add<YoutubePlayer>(world.Youtube);
+            Button("Exit Video Button", world.Youtube.transform, world.ExitYoutube, "exit");
             world.videoBG = Ui("Video Background", canvas.transform, false);
             world.mat = new Material { name = "Putter" };
             world.flagAnim = Go("Flag Anim");

@@ -209,7 +209,7 @@ namespace Tests
             look = game.Look();
             Assert.DoesNotContain("shown: Youtube", look);
             Assert.DoesNotContain("video:", look);
-            game.Do("tap Back_Button", "call PuttPuttWorld.ExitYoutube");
+            game.Do("tap Back_Button", "tap Exit_Video_Button");
             look = game.Look();
             Assert.DoesNotContain("shown: Youtube", look);
             Assert.DoesNotContain("video:", look);
